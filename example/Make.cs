@@ -1,0 +1,78 @@
+/*
+ * The host's scene-building helpers: what the engine's scene and prefab files would hold, written as code.
+ * Positions are world units (one a pixel, (0,0) at the screen's centre).
+ */
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public static class Make
+{
+	/// <summary>A GameObject under parent (or at the root) at world position (x, y, z).</summary>
+	public static GameObject Obj(string name, GameObject parent = null, float x = 0f, float y = 0f, float z = 0f)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+			go.transform.SetParent(parent.transform, false);
+		go.transform.position = new Vector3(x, y, z);
+		return go;
+	}
+
+	/// <summary>A blank placeholder sprite: the screen shows its name's first character.</summary>
+	public static Sprite Sprite(string name)
+	{
+		Sprite s = UnityEngine.Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+		s.name = name;
+		return s;
+	}
+
+	public static Image Img(string name, GameObject parent, string sprite, float x = 0f, float y = 0f, float z = 0f)
+	{
+		Image im = Obj(name, parent, x, y, z).AddComponent<Image>();
+		im.sprite = sprite == null ? null : Sprite(sprite);
+		return im;
+	}
+
+	public static SpriteRenderer Spr(string name, GameObject parent, string sprite, float x = 0f, float y = 0f, float z = 0f)
+	{
+		SpriteRenderer sr = Obj(name, parent, x, y, z).AddComponent<SpriteRenderer>();
+		sr.sprite = sprite == null ? null : Sprite(sprite);
+		return sr;
+	}
+
+	public static Text Txt(string name, GameObject parent, string text, float x = 0f, float y = 0f)
+	{
+		Text t = Obj(name, parent, x, y).AddComponent<Text>();
+		t.text = text;
+		return t;
+	}
+
+	/// <summary>A button with an image and an Animator, its onClick running click.</summary>
+	public static Button Btn(string name, GameObject parent, string sprite, float x, float y, UnityAction click)
+	{
+		Image im = Img(name, parent, sprite, x, y);
+		im.gameObject.AddComponent<Animator>();
+		Button b = im.gameObject.AddComponent<Button>();
+		if (click != null)
+			b.onClick.AddListener(click);
+		return b;
+	}
+
+	public static CircleCollider2D Circle(GameObject go, float radius, bool trigger = false)
+	{
+		CircleCollider2D c = go.AddComponent<CircleCollider2D>();
+		c.radius = radius;
+		c.isTrigger = trigger;
+		return c;
+	}
+
+	/// <summary>An Animator whose placeholder clip lasts length seconds and then sends endEvent.</summary>
+	public static Animator Anim(GameObject go, float length = 1f, string endEvent = null, bool enabled = true)
+	{
+		Animator a = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+		a.clipLength = length;
+		a.endEvent = endEvent;
+		a.enabled = enabled;
+		return a;
+	}
+}
