@@ -117,6 +117,15 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (c.IsAlive && c is T)
+					found.Add((T)(object)c);
+			return found.ToArray();
+		}
+
 		public T GetComponentInChildren<T>() { return (T)(object)FindInChildren(this, typeof(T)); }
 		static Component FindInChildren(GameObject go, Type t)
 		{
@@ -169,6 +178,7 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 		public void SendMessage(string method) { go.SendMessage(method); }
