@@ -12,7 +12,7 @@ public class BestScore : MonoBehaviour {
 
 	void Start()
 	{
-		topScore = SecurePlayerPrefs.GetInt("topScore","TOP_SCORE_PREFS_PASSWORD");
+		topScore = SecurePlayerPrefs.GetInt("topScore","TOP_SCORE_KEY_PLACEHOLDER");
 		text = GetComponentInChildren<UnityEngine.UI.Text>();
 		text.color = Constants.colors_texts[2];
 	}

@@ -38,7 +38,7 @@ public class Level : MonoBehaviour
         bar = GameObject.Find("Text_progress_bar");
         levelTXT = GameObject.Find("Text_level").GetComponent<Text>();
 
-        totRings = SecurePlayerPrefs.GetInt("totalRings", "TOTAL_RINGS_PREFS_KEY");
+        totRings = SecurePlayerPrefs.GetInt("totalRings", "TOTAL_RINGS_KEY_PLACEHOLDER");
         currentLevel = SecurePlayerPrefs.GetInt("currentLevel", "CURRENT_LEVEL_PREFS_KEY");
 		if (currentLevel == 0)
         {

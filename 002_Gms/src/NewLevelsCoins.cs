@@ -13,10 +13,10 @@ public class NewLevelsCoins : MonoBehaviour {
 
         //Aggiungo i monete alla precedente
         int _tmp = level.GetComponent<Level>().CoinsNewLevel;
-        int _tmpMoney = SecurePlayerPrefs.GetInt("money", "MONEY_PREFS_KEY");
+        int _tmpMoney = SecurePlayerPrefs.GetInt("money", "MONEY_KEY_PLACEHOLDER");
 
         _tmpMoney = _tmpMoney + _tmp;
-        SecurePlayerPrefs.SetInt("money", _tmpMoney, "MONEY_PREFS_KEY");
+        SecurePlayerPrefs.SetInt("money", _tmpMoney, "MONEY_KEY_PLACEHOLDER");
     }
 
     // Update is called once per frame

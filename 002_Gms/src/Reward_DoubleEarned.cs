@@ -54,11 +54,11 @@ public class Reward_DoubleEarned : MonoBehaviour
         buttonRW.SetActive(false);
         level.SendMessage("Double");
         int coins = level.GetComponent<Level>().CoinsNewLevel;
-        int moneyPoints = SecurePlayerPrefs.GetInt("money", "PREFS_PASSWORD_PLACEHOLDER");
+        int moneyPoints = SecurePlayerPrefs.GetInt("money", "MONEY_KEY_PLACEHOLDER");
 
 		// Integer division: 25 coins adds 12.
 		moneyPoints += (coins / 2);
-		SecurePlayerPrefs.SetInt ("money", moneyPoints, "PREFS_PASSWORD_PLACEHOLDER");
+		SecurePlayerPrefs.SetInt ("money", moneyPoints, "MONEY_KEY_PLACEHOLDER");
  
         // The text is revealed by restoring its scale, not by activating it.
         textGO.transform.localScale = Vector3.one;
