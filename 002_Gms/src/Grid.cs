@@ -150,6 +150,7 @@ public class Grid : MonoBehaviour
             else
             {
                 ObjectsHandler.objects.RemoveHandFinder();
+                ObjectsHandler.objects.Rings.SendMessage("RemoveCoins", false);
 
                 foreach (GameObject g in solution)
                 {
