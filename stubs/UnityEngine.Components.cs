@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -182,38 +183,39 @@ namespace UnityEngine
 			return hit;
 		}
 
-		/// <summary>OnTriggerEnter2D / OnTriggerExit2D on both objects as overlaps with a trigger start and end.</summary>
+		/// <summary>OnTriggerExit2D, then OnTriggerEnter2D, on both objects as overlaps with a trigger end and start.</summary>
 		internal static void Step()
 		{
 			List<CircleCollider2D> list = Colliders();
-			HashSet<long> now = new HashSet<long>();
+			Dictionary<long, KeyValuePair<CircleCollider2D, CircleCollider2D>> now = new Dictionary<long, KeyValuePair<CircleCollider2D, CircleCollider2D>>();
 			for (int i = 0; i < list.Count; i++)
 				for (int j = i + 1; j < list.Count; j++)
 				{
 					CircleCollider2D a = list[i], b = list[j];
-					if (!a.isTrigger && !b.isTrigger)
-						continue;
-					if (((Vector2)a.transform.position - (Vector2)b.transform.position).magnitude >= a.WorldRadius + b.WorldRadius)
-						continue;
-					long key = (long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(a) << 32 | (uint)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(b);
-					now.Add(key);
-					if (!touching.ContainsKey(key))
-					{
-						touching[key] = new KeyValuePair<CircleCollider2D, CircleCollider2D>(a, b);
-						EngineHost.SendToObject(a.gameObject, "OnTriggerEnter2D", b);
-						EngineHost.SendToObject(b.gameObject, "OnTriggerEnter2D", a);
-					}
+					if ((a.isTrigger || b.isTrigger) && ((Vector2)a.transform.position - (Vector2)b.transform.position).magnitude < a.WorldRadius + b.WorldRadius)
+						now[(long)RuntimeHelpers.GetHashCode(a) << 32 | (uint)RuntimeHelpers.GetHashCode(b)] = new KeyValuePair<CircleCollider2D, CircleCollider2D>(a, b);
 				}
 			foreach (long key in new List<long>(touching.Keys))
-				if (!now.Contains(key))
+				if (!now.ContainsKey(key))
 				{
 					KeyValuePair<CircleCollider2D, CircleCollider2D> pair = touching[key];
 					touching.Remove(key);
-					if (pair.Key.gameObject.IsAlive)
-						EngineHost.SendToObject(pair.Key.gameObject, "OnTriggerExit2D", pair.Value);
-					if (pair.Value.gameObject.IsAlive)
-						EngineHost.SendToObject(pair.Value.gameObject, "OnTriggerExit2D", pair.Key);
+					Contact(pair.Key, pair.Value, "OnTriggerExit2D");
 				}
+			foreach (KeyValuePair<long, KeyValuePair<CircleCollider2D, CircleCollider2D>> kv in now)
+				if (!touching.ContainsKey(kv.Key))
+				{
+					touching[kv.Key] = kv.Value;
+					Contact(kv.Value.Key, kv.Value.Value, "OnTriggerEnter2D");
+				}
+		}
+
+		static void Contact(CircleCollider2D a, CircleCollider2D b, string message)
+		{
+			if (a.gameObject.IsAlive)
+				EngineHost.SendToObject(a.gameObject, message, b);
+			if (b.gameObject.IsAlive)
+				EngineHost.SendToObject(b.gameObject, message, a);
 		}
 
 		internal static void Reset() { touching.Clear(); }
