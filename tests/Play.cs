@@ -1,0 +1,37 @@
+// Runs the example host in-process, as `dotnet run --project example` would, on its own PlayerPrefs file.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+	public readonly string Prefs = Path.Combine(Path.GetTempPath(), "dropa-test-" + Guid.NewGuid().ToString("N"));
+	public string Log = string.Empty;
+
+	public Play(bool tutorialDone = true)
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Prefs);
+		if (tutorialDone)
+		{
+			EngineHost.Reset();
+			PlayerPrefsX.SetBool("Completed_tutorial", true);
+			PlayerPrefs.Save();
+		}
+	}
+
+	/// <summary>Feeds the commands (one a line) to the host and returns what it printed; the log goes to Log.</summary>
+	public string Run(string commands)
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Prefs);
+		StringWriter output = new StringWriter(), error = new StringWriter();
+		Program.Run(new StringReader(commands.Replace(";", "\n")), output, error);
+		Log = error.ToString();
+		Assert.DoesNotContain("Exception", Log);
+		return output.ToString();
+	}
+
+	public void Dispose() { File.Delete(Prefs); }
+}
