@@ -14,6 +14,9 @@ public sealed class Play : IDisposable
 	public Play(bool tutorialDone = true)
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Prefs);
+		// The promo server is this machine's closed port unless a test serves it: no run looks a host up.
+		if (Environment.GetEnvironmentVariable("WWW_HOSTS") == null)
+			Environment.SetEnvironmentVariable("WWW_HOSTS", "xpromo.studio.example=127.0.0.1:9");
 		if (tutorialDone)
 		{
 			EngineHost.Reset();
