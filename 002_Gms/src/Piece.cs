@@ -288,6 +288,7 @@ public class Piece : MonoBehaviour {
 		// Hand find timer = when a player is not playing for a while, the hand find will be shown
 		if (storeHandFindShown < 3 && !GameManager.Instance.isTutorial) {
 			isToCountTimer = true;
+			timerSamePiece = 0f;
 		}
 
 		SetElement (isToGetFromNextPiece);
