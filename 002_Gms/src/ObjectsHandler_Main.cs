@@ -1,7 +1,6 @@
 /*
  * The main scene's registry, reached through the static ObjectsHandler_Main.objects, set in Awake.
- * While it searches, it hides the Facebook button once the like has been rewarded ("FBL");
- * StopSearchFB, sent by Buttons_Handler_main after the like, ends the search.
+ * At Start it hides the Facebook button when the like was already rewarded ("FBL").
  */
 using UnityEngine;
 
@@ -14,30 +13,17 @@ public class ObjectsHandler_Main : MonoBehaviour {
 	public GameObject fbButton;
 	public GameObject Rings;
 
-	private bool isSearchingFB;
-
 	void Awake () {
 		objects = this;
 	}
 
 	void Start () {
-		isSearchingFB = true;
-		SearchFB ();
-	}
-
-	void Update () {
-		SearchFB ();
-	}
-
-	// Il like e' gia' stato premiato: il bottone non serve piu'
-	private void SearchFB () {
-		if (isSearchingFB && SecurePlayerPrefs.GetInt ("FBL", "FB_LIKE_PREFS_PASSWORD") == 1) {
+		// Il like e' gia' stato premiato: il bottone non serve piu'
+		if (SecurePlayerPrefs.GetInt ("FBL", "FB_LIKE_PREFS_PASSWORD") == 1)
 			fbButton.SetActive (false);
-			StopSearchFB ();
-		}
 	}
 
+	// Buttons_Handler_main, after rewarding the like: it hides the button itself, so nothing is left to look for
 	void StopSearchFB () {
-		isSearchingFB = false;
 	}
 }
