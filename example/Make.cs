@@ -18,6 +18,31 @@ public static class Make
 		return go;
 	}
 
+	/// <summary>A GameObject with a RectTransform under parent at world position (x, y, z).</summary>
+	public static GameObject RectObj(string name, GameObject parent, float x, float y, float z = 0f)
+	{
+		GameObject go = new GameObject(name, typeof(RectTransform));
+		go.transform.SetParent(parent.transform, false);
+		go.transform.position = new Vector3(x, y, z);
+		return go;
+	}
+
+	/// <summary>The scene's "Camera".</summary>
+	public static Camera Camera()
+	{
+		GameObject cam = Obj("Camera", null, 0f, 0f, -10f);
+		cam.tag = "MainCamera";
+		return cam.AddComponent<Camera>();
+	}
+
+	/// <summary>Puts t and everything under it at world depth z.</summary>
+	public static void SetZ(Transform t, float z)
+	{
+		t.position = new Vector3(t.position.x, t.position.y, z);
+		foreach (Transform c in t)
+			SetZ(c, z);
+	}
+
 	/// <summary>A blank placeholder sprite: the screen shows its name's first character.</summary>
 	public static Sprite Sprite(string name)
 	{
@@ -47,12 +72,13 @@ public static class Make
 		return t;
 	}
 
-	/// <summary>A button with an image and an Animator, its onClick running click.</summary>
+	/// <summary>A button with an image, an Animator and its click sound, its onClick running click.</summary>
 	public static Button Btn(string name, GameObject parent, string sprite, float x, float y, UnityAction click)
 	{
 		Image im = Img(name, parent, sprite, x, y);
 		im.gameObject.AddComponent<Animator>();
 		Button b = im.gameObject.AddComponent<Button>();
+		im.gameObject.AddComponent<ClickSound>();
 		if (click != null)
 			b.onClick.AddListener(click);
 		return b;

@@ -15,9 +15,8 @@ public static class SceneGame
 		// First, so that its Awake (ObjectsHandler.objects) comes before every other script's.
 		ObjectsHandler oh = Make.Obj("ObjectsHandler").AddComponent<ObjectsHandler>();
 
-		GameObject cam = Make.Obj("Camera", null, 0f, 0f, -10f);
-		cam.tag = "MainCamera";
-		Camera camera = cam.AddComponent<Camera>();
+		Camera camera = Make.Camera();
+		GameObject cam = camera.gameObject;
 
 		// The grid: Row.Start makes each ring's 12 slots; then NineXNineGrids anchors the matrices.
 		GameObject grid = Make.Spr("Grid", null, "+board").gameObject;
@@ -71,9 +70,7 @@ public static class SceneGame
 		canvas.AddComponent<Canvas>();
 		canvas.AddComponent<CanvasGroup>().alpha = 1f;
 
-		GameObject bgGO = new GameObject("Background", typeof(RectTransform));
-		bgGO.transform.SetParent(canvas.transform, false);
-		bgGO.transform.position = new Vector3(0f, 0f, 50f);
+		GameObject bgGO = Make.RectObj("Background", canvas, 0f, 0f, 50f);
 		bgGO.AddComponent<Image>().sprite = Make.Sprite("background");
 		bgGO.AddComponent<BGResizer>();
 
@@ -119,10 +116,10 @@ public static class SceneGame
 		ComboText("Text_combo", combo, "COMBO +24");
 		ComboText("Text_superCombo", combo, "SUPER COMBO +72");
 
-		Button pauseBt = Bt("Button_pause", play, "pause", -135f, 262f, null);
+		Button pauseBt = Make.Btn("Button_pause", play, "pause", -135f, 262f, null);
 		pauseBt.gameObject.AddComponent<HideHandler>();
-		Button trash = Bt("Button_trash", play, "trash", -100f, -215f, null);
-		Button finder = Bt("Button_finder", play, "finder", 100f, -215f, g.StartBounce);
+		Button trash = Make.Btn("Button_trash", play, "trash", -100f, -215f, null);
+		Button finder = Make.Btn("Button_finder", play, "finder", 100f, -215f, g.StartBounce);
 		finder.gameObject.AddComponent<HideHandler>();
 		GameObject handFind = Make.Img("handFind", play, "hand", 120f, -240f).gameObject;
 		handFind.SetActive(false);
@@ -198,44 +195,44 @@ public static class SceneGame
 		gc.txt_value = Make.Txt("Text_coinsEarned", coins, "0", 60f, 135f);
 		gc.level = level;
 
-		Button ach = Bt("Button_achievements", over, "achievements", 45f, -160f, bh.Click_ach);
+		Button ach = Make.Btn("Button_achievements", over, "achievements", 45f, -160f, bh.Click_ach);
 		aco.buttons = new Button[] {
-			Bt("Button_newGame", over, "new_game", 0f, -40f, aco.Click_NewGame),
-			Bt("Button_mainMenu", over, "main_menu", -90f, -100f, bh.BackToMain),
-			Bt("Button_share", over, "share", 0f, -100f, bh.Click_SHARE),
-			Bt("Button_shop", over, "shop", 90f, -100f, bh.Click_shop),
-			Bt("Button_leaderboard", over, "leaderboard", -45f, -160f, bh.Click_gameCenter),
+			Make.Btn("Button_newGame", over, "new_game", 0f, -40f, aco.Click_NewGame),
+			Make.Btn("Button_mainMenu", over, "main_menu", -90f, -100f, bh.BackToMain),
+			Make.Btn("Button_share", over, "share", 0f, -100f, bh.Click_SHARE),
+			Make.Btn("Button_shop", over, "shop", 90f, -100f, bh.Click_shop),
+			Make.Btn("Button_leaderboard", over, "leaderboard", -45f, -160f, bh.Click_gameCenter),
 			ach
 		};
 		for (int i = 0; i < aco.buttons.Length; i++)
 			aco.buttons[i].gameObject.AddComponent<Scale>().time_delay = 0.1f * i;
-		GameObject rewarded50 = Bt("Button_rewarded50", over, "video_50", 0f, -220f, bh.Click_RWD50).gameObject;
+		GameObject rewarded50 = Make.Btn("Button_rewarded50", over, "video_50", 0f, -220f, bh.Click_RWD50).gameObject;
 		rewarded50.SetActive(false);
 		aco.piece = piece;
 		aco.placeHolders = next;
-		SetZ(over.transform, -2f);
+		Make.SetZ(over.transform, -2f);
 
 		// The dialogs, over everything: each comes in from below (Dialog_Animation moves it to (0, 0, -1)).
 		GameObject dialogs = Make.Obj("Canvas_dialogs");
 		dialogs.AddComponent<Canvas>();
 
 		Dialog_Animation pause = Dialog("dialogPause", dialogs, "PAUSE");
-		pause.buttons.Add(Bt("Button_continue", pause.gameObject, "continue", 0f, 60f, pause.Click_Close));
-		pause.buttons.Add(Bt("Button_newGame_pause", pause.gameObject, "new_game", 0f, 0f, bh.Click_NewGame));
-		pause.buttons.Add(Bt("Button_mainMenu_pause", pause.gameObject, "main_menu", 0f, -60f, bh.Click_Main));
+		pause.buttons.Add(Make.Btn("Button_continue", pause.gameObject, "continue", 0f, 60f, pause.Click_Close));
+		pause.buttons.Add(Make.Btn("Button_newGame_pause", pause.gameObject, "new_game", 0f, 0f, bh.Click_NewGame));
+		pause.buttons.Add(Make.Btn("Button_mainMenu_pause", pause.gameObject, "main_menu", 0f, -60f, bh.Click_Main));
 		Hide(pause);
 
 		Dialog_Animation store = Dialog("dialogStore", dialogs, "STORE");
 		for (int i = 0; i < 6; i++)
 		{
 			float y = 150f - 60f * i;
-			Button b = Bt("Button_item_" + (i + 1), store.gameObject, "coins", -60f, y, null);
+			Button b = Make.Btn("Button_item_" + (i + 1), store.gameObject, "coins", -60f, y, null);
 			Text_Store_item item = Make.Txt("Text_price_" + (i + 1), b.gameObject, string.Empty, 60f, y).gameObject.AddComponent<Text_Store_item>();
 			item.item_index = i;
 			b.onClick.AddListener(item.Cliked);
 			store.buttons.Add(b);
 		}
-		store.buttons.Add(Bt("Button_closeStore", store.gameObject, "close", 130f, 220f, store.Click_Close));
+		store.buttons.Add(Make.Btn("Button_closeStore", store.gameObject, "close", 130f, 220f, store.Click_Close));
 		Hide(store);
 
 		// Opened by Level at game over; on closing, Container_Coins adds the level's coins.
@@ -249,14 +246,14 @@ public static class SceneGame
 		ship.AddComponent<MoveShip>();
 		GameObject doubleGO = Make.Obj("Reward_double", lu, 0f, -80f);
 		Reward_DoubleEarned rw = doubleGO.AddComponent<Reward_DoubleEarned>();
-		Button doubleBt = Bt("Button_doubleCoins", doubleGO, "video", 0f, -80f, rw.clickButton);
+		Button doubleBt = Make.Btn("Button_doubleCoins", doubleGO, "video", 0f, -80f, rw.clickButton);
 		rw.buttonRW = doubleBt.gameObject;
 		rw.bt_Text = Make.Txt("Text_doubleCoins", doubleBt.gameObject, string.Empty, 0f, -100f);
 		rw.text_earned = Make.Txt("Text_rewardDouble", doubleGO, string.Empty, 0f, -130f);
 		rw.textGO = rw.text_earned.gameObject;
 		rw.textGO.transform.localScale = Vector3.zero;
 		rw.level = level;
-		levelUp.buttons.Add(Bt("Button_closeLevelUp", lu, "close", 130f, 220f, levelUp.Click_Close));
+		levelUp.buttons.Add(Make.Btn("Button_closeLevelUp", lu, "close", 130f, 220f, levelUp.Click_Close));
 		Hide(levelUp);
 
 		// The tutorial's end: the video plays, then the typed title, then the button back to the menu.
@@ -267,7 +264,7 @@ public static class SceneGame
 		GameObject video = Make.Img("video", tutEnd.gameObject, "video", 0f, 20f).gameObject;
 		Make.Anim(video, 1.5f, "AnimationFinish");
 		video.AddComponent<VideoAnimatorHandler>().txtGO = title;
-		Button gotIt = Bt("Button_gotIt", tutEnd.gameObject, "ok", 0f, -120f, tutEnd.CloseTutorial);
+		Button gotIt = Make.Btn("Button_gotIt", tutEnd.gameObject, "ok", 0f, -120f, tutEnd.CloseTutorial);
 		gotIt.gameObject.SetActive(false);
 		tutEnd.buttons.Add(gotIt);
 		Hide(tutEnd);
@@ -316,14 +313,6 @@ public static class SceneGame
 		go.AddComponent<Anim_Combo>().enabled = false;
 	}
 
-	/// <summary>A button (Make.Btn) that clicks with a sound.</summary>
-	static Button Bt(string name, GameObject parent, string sprite, float x, float y, UnityAction click)
-	{
-		Button b = Make.Btn(name, parent, sprite, x, y, click);
-		b.gameObject.AddComponent<ClickSound>();
-		return b;
-	}
-
 	/// <summary>A dialog built at the screen's centre with its panel (hidden until the dialog shows).</summary>
 	static Dialog_Animation Dialog(string name, GameObject parent, string title)
 	{
@@ -340,16 +329,8 @@ public static class SceneGame
 	static void Hide(Dialog_Animation da)
 	{
 		foreach (Transform c in da.transform)
-			SetZ(c, -4f);
+			Make.SetZ(c, -4f);
 		da.transform.position = new Vector3(0f, -600f, -1f);
 		da.gameObject.SetActive(false);
-	}
-
-	/// <summary>Puts t and everything under it at world depth z.</summary>
-	static void SetZ(Transform t, float z)
-	{
-		t.position = new Vector3(t.position.x, t.position.y, z);
-		foreach (Transform c in t)
-			SetZ(c, z);
 	}
 }

@@ -10,14 +10,12 @@ public static class SceneMain
 {
 	public static void Build()
 	{
-		GameObject cam = Make.Obj("Camera", null, 0f, 0f, -10f);
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		Make.Camera();
 
 		GameObject canvas = Make.Obj("Canvas");
 		canvas.AddComponent<Canvas>();
 
-		Image bg = RectObj("Background", canvas, 0f, 0f, 50f).AddComponent<Image>();
+		Image bg = Make.RectObj("Background", canvas, 0f, 0f, 50f).AddComponent<Image>();
 		bg.sprite = Make.Sprite("background");
 		bg.gameObject.AddComponent<BGResizer>();
 
@@ -44,22 +42,22 @@ public static class SceneMain
 		GameObject handlers = Make.Obj("Buttons_Handler_main");
 		Buttons_Handler_main bh = handlers.AddComponent<Buttons_Handler_main>();
 
-		Button play = Bt("Button_play", canvas, "play", 0f, 100f, bh.Click_play);
+		Button play = Make.Btn("Button_play", canvas, "play", 0f, 100f, bh.Click_play);
 		Scaled(play, 0.2f);
-		Button daily = Bt("Button_dailyChallenge", canvas, "daily", 0f, 30f, bh.Click_dailyChallenge);
+		Button daily = Make.Btn("Button_dailyChallenge", canvas, "daily", 0f, 30f, bh.Click_dailyChallenge);
 		Scaled(daily, 0.4f);
 		Make.Txt("Text_dailyChallenge", daily.gameObject, "DAILY CHALLENGE", 0f, 6f);
 
-		Button tutorial = Faded(Bt("Button_tutorial", canvas, "tutorial", -100f, -60f, bh.Click_tutorial), 0.3f);
-		Button shop = Faded(Bt("BT_shop", canvas, "shop", 0f, -60f, bh.Click_shop), 0f);
+		Button tutorial = Faded(Make.Btn("Button_tutorial", canvas, "tutorial", -100f, -60f, bh.Click_tutorial), 0.3f);
+		Button shop = Faded(Make.Btn("BT_shop", canvas, "shop", 0f, -60f, bh.Click_shop), 0f);
 		Faded(Make.Img("IC_shop", shop.gameObject, "cart", -8f, -60f), 0f);
-		Button settings = Faded(Bt("Button_settings", canvas, "gear", 100f, -60f, bh.Click_settings), 0.3f);
-		Button leaderboard = Faded(Bt("Button_leaderboard", canvas, "leaderboard", -100f, -130f, bh.Click_gameCenter), 0.4f);
-		Button noAds = Faded(Bt("BT_noAds", canvas, "noads", 0f, -130f, bh.Click_NOADS), 0f);
+		Button settings = Faded(Make.Btn("Button_settings", canvas, "gear", 100f, -60f, bh.Click_settings), 0.3f);
+		Button leaderboard = Faded(Make.Btn("Button_leaderboard", canvas, "leaderboard", -100f, -130f, bh.Click_gameCenter), 0.4f);
+		Button noAds = Faded(Make.Btn("BT_noAds", canvas, "noads", 0f, -130f, bh.Click_NOADS), 0f);
 		Faded(Make.Img("IC_noAds", noAds.gameObject, "icon_noads", -8f, -130f), 0f);
 		Faded(Make.Txt("TXT_noAds", noAds.gameObject, "NO ADS", 0f, -150f), 0f);
-		Button achievements = Faded(Bt("Button_achievements", canvas, "achievements", 100f, -130f, bh.Click_Achievement), 0.4f);
-		Button fb = Faded(Bt("Button_FB", canvas, "facebook", -100f, -200f, bh.Click_FB), 0.5f);
+		Button achievements = Faded(Make.Btn("Button_achievements", canvas, "achievements", 100f, -130f, bh.Click_Achievement), 0.4f);
+		Button fb = Faded(Make.Btn("Button_FB", canvas, "facebook", -100f, -200f, bh.Click_FB), 0.5f);
 		bh.list_buttonsGO.AddRange(new GameObject[] { play.gameObject, daily.gameObject, tutorial.gameObject, shop.gameObject,
 			settings.gameObject, leaderboard.gameObject, noAds.gameObject, achievements.gameObject, fb.gameObject });
 
@@ -67,7 +65,7 @@ public static class SceneMain
 		// and the countdown below shows while the next video is not yet due (TimerHandler sends the button
 		// ResetToCheck when the countdown is over, so it starts at scale one).
 		GameObject holder = Make.Obj("Container_rewarded", canvas, 100f, -200f);
-		GameObject rewarded = RectObj("Button_rewarded", holder, 100f, -200f, 0f);
+		GameObject rewarded = Make.RectObj("Button_rewarded", holder, 100f, -200f, 0f);
 		rewarded.AddComponent<Image>().sprite = Make.Sprite("video");
 		rewarded.AddComponent<Animator>();
 		rewarded.AddComponent<Button>().onClick.AddListener(bh.Click_rewarded);
@@ -95,14 +93,14 @@ public static class SceneMain
 		for (int i = 0; i < 6; i++)
 		{
 			float y = -600f + 150f - 60f * i;
-			Button b = Bt("Button_item_" + (i + 1), store, "coins", -60f, y, null);
+			Button b = Make.Btn("Button_item_" + (i + 1), store, "coins", -60f, y, null);
 			Text_Store_item item = Make.Txt("Text_price_" + (i + 1), b.gameObject, string.Empty, 60f, y).gameObject.AddComponent<Text_Store_item>();
 			item.item_index = i;
 			b.onClick.AddListener(item.Cliked);
 			da.buttons.Add(b);
 		}
-		da.buttons.Add(Bt("Button_closeStore", store, "close", 130f, -600f + 220f, da.Click_Close));
-		SetZ(store.transform, -1f);
+		da.buttons.Add(Make.Btn("Button_closeStore", store, "close", 130f, -600f + 220f, da.Click_Close));
+		Make.SetZ(store.transform, -1f);
 		store.SetActive(false);
 
 		// The cross-promotion popup: shown by LoadImage once XPromo has the promoted app's image.
@@ -119,7 +117,7 @@ public static class SceneMain
 		li.fakeButton = Make.Btn("Button_promoDownload", promo, "download", 0f, -180f, ph.GO).gameObject;
 		li.closeButton = Make.Btn("Button_promoClose", promo, "close", 130f, 230f, ph.CloseADs).gameObject;
 		li.logo = Make.Img("Image_promoLogo", promo, "logo_bralefen", 0f, -220f).gameObject;
-		SetZ(promo.transform, -3f);
+		Make.SetZ(promo.transform, -3f);
 		foreach (GameObject go in new GameObject[] { li.fakeButton, li.closeButton, li.logo })
 			go.SetActive(false);
 		panel.SetActive(false);
@@ -129,14 +127,6 @@ public static class SceneMain
 		oh.Rewarded = rewarded;
 		oh.fbButton = fb.gameObject;
 		oh.Rings = rings;
-	}
-
-	/// <summary>A menu button (Make.Btn) that clicks with a sound.</summary>
-	static Button Bt(string name, GameObject parent, string sprite, float x, float y, UnityAction click)
-	{
-		Button b = Make.Btn(name, parent, sprite, x, y, click);
-		b.gameObject.AddComponent<ClickSound>();
-		return b;
 	}
 
 	static void Scaled(Button b, float delay)
@@ -150,22 +140,5 @@ public static class SceneMain
 	{
 		c.gameObject.AddComponent<Fade>().time_delay = delay;
 		return c;
-	}
-
-	/// <summary>Puts t and everything under it at world depth z.</summary>
-	static void SetZ(Transform t, float z)
-	{
-		t.position = new Vector3(t.position.x, t.position.y, z);
-		foreach (Transform c in t)
-			SetZ(c, z);
-	}
-
-	/// <summary>A GameObject with a RectTransform under parent at world position (x, y, z).</summary>
-	static GameObject RectObj(string name, GameObject parent, float x, float y, float z)
-	{
-		GameObject go = new GameObject(name, typeof(RectTransform));
-		go.transform.SetParent(parent.transform, false);
-		go.transform.position = new Vector3(x, y, z);
-		return go;
 	}
 }

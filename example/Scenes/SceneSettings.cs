@@ -10,9 +10,7 @@ public static class SceneSettings
 {
 	public static void Build()
 	{
-		GameObject cam = Make.Obj("Camera", null, 0f, 0f, -10f);
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		Make.Camera();
 
 		GameObject canvas = Make.Obj("Canvas");
 		canvas.AddComponent<Canvas>();
@@ -21,12 +19,12 @@ public static class SceneSettings
 		Buttons_Handler_settings bh = Make.Obj("Buttons_Handler_settings").AddComponent<Buttons_Handler_settings>();
 		Texts_Handler_settings th = Make.Obj("Texts_Handler_settings").AddComponent<Texts_Handler_settings>();
 
-		Button back = Bt("Button_back", canvas, "back", -120f, 240f, bh.Click_Back);
+		Button back = Make.Btn("Button_back", canvas, "back", -120f, 240f, bh.Click_Back);
 		back.gameObject.AddComponent<Fade>();
 		Button sound = Toggle("Button_sound", canvas, "sound", -60f, true);
 		Button music = Toggle("Button_music", canvas, "music", 60f, false);
 
-		Button restore = Bt("Button_restore", canvas, "restore", 0f, 40f, bh.Click_Restore);
+		Button restore = Make.Btn("Button_restore", canvas, "restore", 0f, 40f, bh.Click_Restore);
 		restore.gameObject.AddComponent<Fade>();
 		bh.restoreBT = restore.gameObject;
 		th.restorePurchases = Make.Txt("Text_restorePurchases", restore.gameObject, string.Empty, 0f, 16f);
@@ -36,7 +34,7 @@ public static class SceneSettings
 		th.artAndDesign = Make.Txt("Text_artAndDesign", canvas, string.Empty, 0f, -20f);
 		th.programming = Make.Txt("Text_programming", canvas, string.Empty, 0f, -50f);
 		th.musicBy = Make.Txt("Text_musicBy", canvas, string.Empty, 0f, -80f);
-		Button soundCloud = Bt("Button_soundCloud", canvas, "soundcloud", 0f, -130f, bh.Click_SoundCloud);
+		Button soundCloud = Make.Btn("Button_soundCloud", canvas, "soundcloud", 0f, -130f, bh.Click_SoundCloud);
 		soundCloud.gameObject.AddComponent<Fade>().time_delay = 0.2f;
 		th.getSoundTrack = Make.Txt("Text_getSoundTrack", soundCloud.gameObject, string.Empty, 0f, -154f);
 		th.version = Make.Txt("Text_version", canvas, string.Empty, 0f, -260f);
@@ -52,18 +50,10 @@ public static class SceneSettings
 		ac.time_delay = 0.5f;
 	}
 
-	/// <summary>A button that clicks with a sound.</summary>
-	static Button Bt(string name, GameObject parent, string sprite, float x, float y, UnityAction click)
-	{
-		Button b = Make.Btn(name, parent, sprite, x, y, click);
-		b.gameObject.AddComponent<ClickSound>();
-		return b;
-	}
-
 	/// <summary>A sound (isSound) or music on/off toggle: its button's image and an icon under it.</summary>
 	static Button Toggle(string name, GameObject parent, string sprite, float x, bool isSound)
 	{
-		Button b = Bt(name, parent, sprite, x, 120f, null);
+		Button b = Make.Btn(name, parent, sprite, x, 120f, null);
 		StateONOFF s = b.gameObject.AddComponent<StateONOFF>();
 		s.isSound = isSound;
 		s.images = new Image[] { b.GetComponent<Image>(), Make.Img("IC_" + name.Substring(7), b.gameObject, "onoff", x, 96f) };

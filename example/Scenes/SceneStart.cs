@@ -9,10 +9,7 @@ public static class SceneStart
 {
 	public static void Build()
 	{
-		GameObject cam = Make.Obj("Camera", null, 0f, 0f, -10f);
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		cam.AddComponent<CameraHandler>();
+		Make.Camera().gameObject.AddComponent<CameraHandler>();
 
 		// Before PlayerLogo, whose Awake shows or hides it.
 		GameObject xp = Make.Obj("XPromo");
