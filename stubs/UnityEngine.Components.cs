@@ -58,15 +58,10 @@ namespace UnityEngine
 		internal byte[] data;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		/// <summary>Keeps the encoded image; reads the size from a PNG header.</summary>
+		/// <summary>Keeps the encoded image.</summary>
 		public bool LoadImage(byte[] bytes)
 		{
 			data = bytes;
-			if (bytes != null && bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G')
-			{
-				width = bytes[16] << 24 | bytes[17] << 16 | bytes[18] << 8 | bytes[19];
-				height = bytes[20] << 24 | bytes[21] << 16 | bytes[22] << 8 | bytes[23];
-			}
 			return bytes != null && bytes.Length > 0;
 		}
 	}
@@ -74,8 +69,7 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? string.Empty : texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture == null ? string.Empty : texture.name }; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
 	}
 

@@ -390,8 +390,6 @@ namespace UnityEngine
 				object w = co.waitingFor;
 				if (w is WWW)
 					((WWW)w).WaitDone();
-				else if (w is float && (float)w > Time.time + 1e-4f)
-					continue;
 				else if (w is Coroutine && !((Coroutine)w).done)
 					continue;
 				Step(co);
@@ -424,10 +422,7 @@ namespace UnityEngine
 					co.stack.Push((IEnumerator)y);
 					continue;
 				}
-				if (y is WaitForSeconds)
-					co.waitingFor = Time.time + ((WaitForSeconds)y).seconds;
-				else
-					co.waitingFor = y;
+				co.waitingFor = y;
 				return;
 			}
 			co.done = true;

@@ -209,12 +209,6 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public sealed class WaitForSeconds
-	{
-		internal readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started, live, pendingWake;

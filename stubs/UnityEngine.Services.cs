@@ -64,7 +64,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void SetString(string key, string value) { values[key] = value ?? string.Empty; }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { string v; return values.TryGetValue(key, out v) ? v : defaultValue; }
@@ -75,13 +74,6 @@ namespace UnityEngine
 			string v;
 			int i;
 			return values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : defaultValue;
-		}
-		public static void SetFloat(string key, float value) { values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v;
-			float f;
-			return values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : defaultValue;
 		}
 	}
 
