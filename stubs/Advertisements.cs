@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads network: once initialized the rewarded video is always ready, and
-// every ad shown finishes at once; the banner only keeps its shown/hidden state.
+// every ad shown finishes at once; the banner is only shown and hidden (in the log).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,7 +13,7 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static bool isInitialized { get; private set; }
+		static bool isInitialized;
 
 		public static void Initialize(string gameId, bool testMode)
 		{
@@ -40,17 +40,13 @@ namespace UnityEngine.Advertisements
 
 		public static class Banner
 		{
-			public static bool isShowing { get; private set; }
-
 			public static void Show(string placementId)
 			{
-				isShowing = true;
 				Debug.Log("banner: shown");
 			}
 
 			public static void Hide()
 			{
-				isShowing = false;
 				Debug.Log("banner: hidden");
 			}
 		}

@@ -11,8 +11,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -29,8 +27,6 @@ namespace UnityEngine.SocialPlatforms
 	class NoUser : ILocalUser
 	{
 		public bool authenticated { get { return false; } }
-		public string userName { get { return string.Empty; } }
-		public string id { get { return "0"; } }
 		public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
 	}
 }
@@ -159,8 +155,6 @@ namespace GooglePlayGames
 		class LocalPlayer : ILocalUser
 		{
 			public bool authenticated { get; private set; }
-			public string userName { get { return authenticated ? "Player" : string.Empty; } }
-			public string id { get { return authenticated ? "local" : "0"; } }
 
 			public void Authenticate(Action<bool> callback)
 			{
