@@ -148,6 +148,7 @@ public class StartAndMainMenuTests
 			string[] s = Screens(p.Run("wait 2;click Button_tutorial;wait 1;screen"));
 			Assert.StartsWith("game ==", s[0]);
 			Assert.Contains("text Text_tutorial: Tap the piece to rotate it", s[0]);
+			Assert.DoesNotContain("banner: shown", p.Log);
 		}
 	}
 
@@ -170,8 +171,9 @@ public class StartAndMainMenuTests
 	{
 		using (Play p = new Play())
 		{
-			string s = p.Run("wait 2;click BT_noAds;wait 1;screen");
+			string s = p.Run("wait 2;click BT_noAds;wait 1;screen;click Button_play;wait 2");
 			Assert.Contains("billing: com.weldarex.dropa.noads not paid", p.Log);
+			Assert.Contains("banner: shown", p.Log);
 			Assert.Contains("button BT_noAds\n", s);
 			Assert.Contains("text TXT_noAds: NO ADS\n", s);
 			// The billing stand-in never pays: the paid purchase is the test's (a Google Play receipt for this app).
@@ -181,9 +183,10 @@ public class StartAndMainMenuTests
 			IAPManager.Instance.ProcessPurchase(new PurchaseEventArgs(noAds));
 			Assert.DoesNotContain("Exception", EngineHost.Err.ToString());
 			PlayerPrefs.Save();
-			s = p.Run("wait 2;screen");
+			s = p.Run("wait 2;screen;click Button_play;wait 2");
 			Assert.DoesNotContain("BT_noAds", s);
 			Assert.DoesNotContain("TXT_noAds", s);
+			Assert.DoesNotContain("banner: shown", p.Log);
 		}
 	}
 
