@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Unity engine's device services: PlayerPrefs (kept in one file: PLAYERPREFS_PATH,
- * else ~/.dropa-playerprefs), Application (OpenURL prints what the device would open), and WWW
+ * else ~/.game-playerprefs), Application (OpenURL prints what the device would open), and WWW
  * (real HTTP; WWW_HOSTS=host=127.0.0.1:port,... sends a host's requests to this machine).
  */
 using System;
@@ -21,7 +21,7 @@ namespace UnityEngine
 			get
 			{
 				string p = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH");
-				return string.IsNullOrEmpty(p) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".dropa-playerprefs") : p;
+				return string.IsNullOrEmpty(p) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-playerprefs") : p;
 			}
 		}
 

@@ -8,7 +8,7 @@ using Xunit;
 
 public sealed class Play : IDisposable
 {
-	public readonly string Prefs = Path.Combine(Path.GetTempPath(), "dropa-test-" + Guid.NewGuid().ToString("N"));
+	public readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	public string Log = string.Empty;
 
 	public Play(bool tutorialDone = true)
