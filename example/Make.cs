@@ -101,4 +101,18 @@ public static class Make
 		a.enabled = enabled;
 		return a;
 	}
+
+	/// <summary>The player's level: "Text_level" and the progress bar "Text_progress_bar" (11 sprites) at height y.</summary>
+	public static Level Level(GameObject parent, float y)
+	{
+		GameObject level = Obj("Level", parent, 0f, y);
+		Level l = level.AddComponent<Level>();
+		Txt("Text_level", level, string.Empty, -120f, y);
+		Image bar = Img("Text_progress_bar", level, "bar_0", 0f, y);
+		ProgressBar pb = bar.gameObject.AddComponent<ProgressBar>();
+		for (int i = 0; i <= 10; i++)
+			pb.barStatus.Add(Sprite("bar_" + i));
+		bar.sprite = pb.barStatus[0];
+		return l;
+	}
 }

@@ -1,6 +1,10 @@
 // Runs the example host in-process, as `dotnet run --project example` would, on its own PlayerPrefs file.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -37,4 +41,32 @@ public sealed class Play : IDisposable
 	}
 
 	public void Dispose() { File.Delete(Prefs); }
+
+	/// <summary>A server on 127.0.0.1 serving files by path (404 otherwise); port is where it listens.</summary>
+	public static HttpListener Serve(Dictionary<string, byte[]> files, out int port)
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		server.Start();
+		Task.Run(async () =>
+		{
+			while (server.IsListening)
+			{
+				HttpListenerContext c;
+				try { c = await server.GetContextAsync(); }
+				catch (Exception) { return; }
+				byte[] body;
+				if (files.TryGetValue(c.Request.Url.AbsolutePath, out body))
+					c.Response.OutputStream.Write(body, 0, body.Length);
+				else
+					c.Response.StatusCode = 404;
+				c.Response.Close();
+			}
+		});
+		return server;
+	}
 }

@@ -221,34 +221,13 @@ public class SettingsAndServicesTests
 	/// <summary>Serves the app settings, the ads list and the promoted app's image on a free local port.</summary>
 	static HttpListener PromoServer(out int port)
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		HttpListener server = new HttpListener();
-		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		server.Start();
 		Dictionary<string, byte[]> files = new Dictionary<string, byte[]>
 		{
 			{ "/appsettings.json", Encoding.UTF8.GetBytes("{\"enabled\":true,\"app\":\"\",\"studio\":\"\"}") },
 			{ "/xpromo.json", Encoding.UTF8.GetBytes("{\"appleurl\":\"https://apps.example/id\",\"googleurl\":\"https://play.example/details?id=\",\"imageurl\":\"http://xpromo.studio.example/img/\",\"ads\":[{\"title\":\"dropa\",\"studio\":\"bralefen\",\"package\":\"com.weldarex.dropa\",\"appleid\":\"1\",\"trackIos\":\"\",\"trackGoogle\":\"\"},{\"title\":\"orbits\",\"studio\":\"bralefen\",\"package\":\"com.example.orbits\",\"appleid\":\"2\",\"trackIos\":\"\",\"trackGoogle\":\"\"}]}") },
 			{ "/img/orbits.jpg", new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 1, 64, 0, 0, 1, 224 } },
 		};
-		new Thread(() =>
-		{
-			while (server.IsListening)
-			{
-				HttpListenerContext c;
-				try { c = server.GetContext(); }
-				catch (Exception) { return; }
-				byte[] body;
-				c.Response.StatusCode = files.TryGetValue(c.Request.Url.AbsolutePath, out body) ? 200 : 404;
-				body = body ?? new byte[0];
-				c.Response.OutputStream.Write(body, 0, body.Length);
-				c.Response.Close();
-			}
-		}) { IsBackground = true }.Start();
-		return server;
+		return Play.Serve(files, out port);
 	}
 
 	[Fact]

@@ -269,34 +269,6 @@ public class StartAndMainMenuTests
 		}
 	}
 
-	/// <summary>A promo server on 127.0.0.1 serving files by path (404 otherwise); port is where it listens.</summary>
-	static HttpListener Serve(Dictionary<string, byte[]> files, out int port)
-	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		HttpListener server = new HttpListener();
-		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		server.Start();
-		Task.Run(async () =>
-		{
-			while (server.IsListening)
-			{
-				HttpListenerContext c;
-				try { c = await server.GetContextAsync(); }
-				catch (Exception) { return; }
-				byte[] body;
-				if (files.TryGetValue(c.Request.Url.AbsolutePath, out body))
-					c.Response.OutputStream.Write(body, 0, body.Length);
-				else
-					c.Response.StatusCode = 404;
-				c.Response.Close();
-			}
-		});
-		return server;
-	}
-
 	/// <summary>Runs commands with the promo server serving apps.conf (none when conf is null) and the images of hexa and cubes.</summary>
 	static string PromoRun(Play p, string conf, string commands)
 	{
@@ -305,7 +277,7 @@ public class StartAndMainMenuTests
 		if (conf != null)
 			files["/apps.conf"] = Encoding.UTF8.GetBytes(conf);
 		int port;
-		HttpListener server = Serve(files, out port);
+		HttpListener server = Play.Serve(files, out port);
 		Environment.SetEnvironmentVariable("WWW_HOSTS", "xpromo.studio.example=127.0.0.1:" + port);
 		Environment.SetEnvironmentVariable("ANDROID_PACKAGES", "com.weldarex.installed");
 		try { return p.Run(commands); }

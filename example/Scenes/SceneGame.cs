@@ -176,14 +176,8 @@ public static class SceneGame
 		gr.label = Make.Txt("Text_ringsLabel", gr.gameObject, string.Empty, -60f, 165f);
 		gr.txt_value = Make.Txt("Text_rings", gr.gameObject, "0", 60f, 165f);
 
-		GameObject level = Make.Obj("Level", over, 0f, 90f);
-		level.AddComponent<Level>().canUpdateLevel = true;
-		Make.Txt("Text_level", level, string.Empty, -120f, 90f);
-		Image bar = Make.Img("Text_progress_bar", level, "bar_0", 0f, 90f);
-		ProgressBar pb = bar.gameObject.AddComponent<ProgressBar>();
-		for (int i = 0; i <= 10; i++)
-			pb.barStatus.Add(Make.Sprite("bar_" + i));
-		bar.sprite = pb.barStatus[0];
+		GameObject level = Make.Level(over, 90f).gameObject;
+		level.GetComponent<Level>().canUpdateLevel = true;
 		level.SetActive(false);
 		acp.level = level;
 		aco.level = level;

@@ -29,14 +29,7 @@ public static class SceneMain
 		best.AddComponent<BestScore>();
 		Make.Txt("Text_bestScore", best, string.Empty, 90f, 250f);
 
-		GameObject level = Make.Obj("Level", canvas, 0f, 200f);
-		level.AddComponent<Level>();
-		Make.Txt("Text_level", level, string.Empty, -120f, 200f);
-		Image bar = Make.Img("Text_progress_bar", level, "bar_0", 0f, 200f);
-		ProgressBar pb = bar.gameObject.AddComponent<ProgressBar>();
-		for (int i = 0; i <= 10; i++)
-			pb.barStatus.Add(Make.Sprite("bar_" + i));
-		bar.sprite = pb.barStatus[0];
+		Make.Level(canvas, 200f);
 
 		// The menu.
 		GameObject handlers = Make.Obj("Buttons_Handler_main");
