@@ -365,12 +365,11 @@ namespace UnityEngine
 			}
 		}
 
-		// ---- coroutines
+		// ---- coroutines: `yield return null` waits a frame, a WWW until it is done
 
 		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { owner = b };
-			co.stack.Push(routine);
+			Coroutine co = new Coroutine { owner = b, routine = routine };
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -387,11 +386,9 @@ namespace UnityEngine
 					co.done = true;
 					continue;
 				}
-				object w = co.waitingFor;
-				if (w is WWW)
-					((WWW)w).WaitDone();
-				else if (w is Coroutine && !((Coroutine)w).done)
-					continue;
+				WWW www = co.routine.Current as WWW;
+				if (www != null)
+					www.WaitDone();
 				Step(co);
 			}
 			coroutines.RemoveAll(c => c.done);
@@ -399,33 +396,12 @@ namespace UnityEngine
 
 		static void Step(Coroutine co)
 		{
-			co.waitingFor = null;
-			while (co.stack.Count > 0)
+			try { co.done = !co.routine.MoveNext(); }
+			catch (Exception e)
 			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e)
-				{
-					Err.WriteLine(e);
-					co.done = true;
-					return;
-				}
-				if (!more)
-				{
-					co.stack.Pop();
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator)
-				{
-					co.stack.Push((IEnumerator)y);
-					continue;
-				}
-				co.waitingFor = y;
-				return;
+				Err.WriteLine(e);
+				co.done = true;
 			}
-			co.done = true;
 		}
 	}
 }

@@ -203,9 +203,8 @@ namespace UnityEngine
 
 	public class Coroutine
 	{
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal MonoBehaviour owner;
-		internal object waitingFor;
 		internal bool done;
 	}
 
