@@ -52,22 +52,11 @@ namespace SimpleJSON
 
 		public int Count
 		{
-			get
-			{
-				if (!exists) return 0;
-				if (element.ValueKind == JsonValueKind.Array) return element.GetArrayLength();
-				if (element.ValueKind == JsonValueKind.Object)
-				{
-					int n = 0;
-					foreach (JsonProperty p in element.EnumerateObject()) n++;
-					return n;
-				}
-				return 0;
-			}
+			get { return exists && element.ValueKind == JsonValueKind.Array ? element.GetArrayLength() : 0; }
 		}
 
 		// A string's text, a number or true/false as written, an object or array as JSON; "" when missing or null.
-		public string Value
+		string Value
 		{
 			get
 			{
@@ -81,7 +70,7 @@ namespace SimpleJSON
 			}
 		}
 
-		public bool AsBool
+		bool AsBool
 		{
 			get
 			{
