@@ -45,8 +45,7 @@ public static class SceneStart
 		ad.message = Make.Txt("Text_download", ad.Ad, string.Empty, 0f, -160f);
 		Make.Btn("Button_closeAd", ad.Ad, "close", 130f, 230f, ad.ClickClose);
 		// The popup lies over whatever scene it shows in.
-		foreach (Transform t in ad.Ad.transform)
-			t.position = new Vector3(t.position.x, t.position.y, -5f);
+		Make.SetZ(ad.Ad.transform, -5f);
 		ad.Ad.SetActive(false);
 
 		OBMENOAppsFlyer af = Make.Obj("OBMENOAppsFlyer").AddComponent<OBMENOAppsFlyer>();
