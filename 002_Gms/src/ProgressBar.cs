@@ -24,7 +24,7 @@ public class ProgressBar : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		isReady = false;
-		if (Singleton<SceneLoader>.Instance.GetSceneLoaded () == "Scene_game")
+		if (Singleton<SceneLoader>.Instance.GetSceneLoaded () == "scene_game")
 			time_delay = 0.6f;
 		index = 0;
 		iterations = 0;
