@@ -169,6 +169,15 @@ public class GameTests
 		Assert.Equal("00 02 11 21", string.Join(" ", GameObject.Find("Grid").GetComponent<Grid>().List_grid.Where(g => g.GetComponent<Slot>().isBouncing).Select(g => g.name).OrderBy(n => n)));
 		// The third hand was the last.
 		Assert.NotEqual('h', Cell(p.Run(ToGame + "wait 11;screen"), 35, 3));
+		// With fewer than 25 coins the finder neither bounces nor charges: the store opens, as for the swap.
+		using Play q = Game(0, 14, "");
+		SecurePlayerPrefs.SetInt("startCoins", 1, "START_COINS_KEY_PLACEHOLDER");
+		SecurePlayerPrefs.SetInt("money", 10, "MONEY_KEY_PLACEHOLDER");
+		PlayerPrefs.Save();
+		o = q.Run(ToGame + "click Button_finder;wait 0.5;screen");
+		Assert.Equal("STORE", Text(o, "Text_dialogStore_title"));
+		Assert.Equal(10, SecurePlayerPrefs.GetInt("money", "MONEY_KEY_PLACEHOLDER"));
+		Assert.DoesNotContain(GameObject.Find("Grid").GetComponent<Grid>().List_grid, g => g.GetComponent<Slot>().isBouncing);
 	}
 
 	// A drop is a move: the hand waits 10 s from it (Piece.GenerateAllElements restarts the count but keeps timerSamePiece).

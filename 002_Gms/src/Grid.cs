@@ -147,6 +147,11 @@ public class Grid : MonoBehaviour
             {
                 return;
             }
+            else if (!GameManager.Instance.isTutorial && ObjectsHandler.objects.Rings.GetComponent<Rings>().Money < ObjectsHandler.objects.Rings.GetComponent<Rings>().Cost_finder)
+            {
+                if (Singleton<LocalizationManager>.Instance.isStoredPrices)
+                    ObjectsHandler.objects.dialogStore.SetActive(true);
+            }
             else
             {
                 ObjectsHandler.objects.RemoveHandFinder();
