@@ -73,7 +73,7 @@ public static class Program
 		{
 			Button b = Clickable(w[1]);
 			if (b == null)
-				output.WriteLine("cannot click " + w[1] + ": no active object of that name with an enabled Button");
+				output.WriteLine("cannot click " + w[1] + ": no active object of that name with an enabled Button on the screen");
 			else
 				b.onClick.Invoke();
 			return true;
@@ -124,12 +124,12 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>The enabled Button of the first active object named name, or null.</summary>
+	/// <summary>The enabled Button of the first active object named name on the screen, or null.</summary>
 	public static Button Clickable(string name)
 	{
 		foreach (GameObject go in EngineHost.AllObjects)
 		{
-			if (go.name != name || !go.activeInHierarchy)
+			if (go.name != name || !go.activeInHierarchy || !ScreenPrinter.Cell(go, out _, out _))
 				continue;
 			Button b = go.GetComponent<Button>();
 			if (b != null && b.enabled)

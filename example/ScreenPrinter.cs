@@ -3,7 +3,7 @@
  * its sprite's name in an 8 x 12 pixel cell (40 columns, 48 rows, bottom row at screen y 0..12):
  * with that size each of the board's 72 slots (rings at radius 50 + 20k, columns every 30 degrees)
  * has a cell of its own, wherever the board's centre lies. Then the visible texts and the clickable
- * buttons.
+ * buttons on the screen.
  */
 using System.IO;
 using UnityEngine;
@@ -51,7 +51,7 @@ public static class ScreenPrinter
 		foreach (GameObject go in EngineHost.AllObjects)
 		{
 			Button b = go.GetComponent<Button>();
-			if (b != null && b.enabled && go.activeInHierarchy)
+			if (b != null && b.enabled && go.activeInHierarchy && Cell(go, out _, out _))
 				output.WriteLine("button " + go.name);
 		}
 	}
@@ -88,7 +88,7 @@ public static class ScreenPrinter
 	}
 
 	/// <summary>The cell under go's position (world (0,0) is screen (160,284)); false when off the screen.</summary>
-	static bool Cell(GameObject go, out int col, out int row)
+	public static bool Cell(GameObject go, out int col, out int row)
 	{
 		Vector3 p = go.transform.position;
 		float x = p.x + 160f, y = p.y + 284f;

@@ -87,6 +87,8 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
+			if (Application.platform == RuntimePlatform.Android)   // an Android app that ends passes through pause first
+				Pause();
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.gameObject.activeInHierarchy)
 					Call(b, "OnApplicationQuit", false, null);
@@ -96,19 +98,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.time += FrameTime;
-			for (int pass = 0; pass < 10; pass++)
-			{
-				bool any = false;
-				foreach (MonoBehaviour b in Behaviours())
-					if (!b.started && b.live)
-					{
-						b.started = true;
-						any = true;
-						Call(b, "Start", false, null);
-					}
-				if (!any)
-					break;
-			}
+			RunStarts();
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.started && b.live)
 					Call(b, "Update", false, null);
@@ -136,10 +126,29 @@ namespace UnityEngine
 
 		internal static void LoadScene(string name) { sceneToLoad = name; }
 
+		/// <summary>Builds the scene and runs its Starts, so that no input or screen reaches it before them.</summary>
 		static void BuildScene(string name)
 		{
 			ActiveSceneName = name;
 			Built(scenes[name]);
+			RunStarts();
+		}
+
+		static void RunStarts()
+		{
+			for (int pass = 0; pass < 10; pass++)
+			{
+				bool any = false;
+				foreach (MonoBehaviour b in Behaviours())
+					if (!b.started && b.live)
+					{
+						b.started = true;
+						any = true;
+						Call(b, "Start", false, null);
+					}
+				if (!any)
+					break;
+			}
 		}
 
 		static void Built(Action build)

@@ -201,8 +201,11 @@ public class GameTests
 	public void J21_Game_over_shows_the_summary_and_saves_the_results()
 	{
 		using Play p = GameOverBoard();
-		string o = p.Run(ToGame + Drop(0) + "wait 3;screen");
+		string o = p.Run(ToGame + Drop(0) + "wait 3;click Button_pause;wait 0.5;screen");
 		Assert.Equal("NEW BEST SCORE!", Text(o, "Text_gameOver"));
+		// The gameplay buttons have slid off the screen: not listed, not clickable.
+		Assert.Contains("cannot click Button_pause", o);
+		Assert.DoesNotContain("button Button_pause", o);
 		Assert.Equal("41", Text(o, "Text_score"));
 		Assert.Equal("2", Text(o, "Text_rings"));
 		Assert.Equal("20", Text(o, "Text_coinsEarned"));
@@ -269,7 +272,8 @@ public class GameTests
 	public void A_finished_game_is_not_resumed()
 	{
 		using Play p = GameOverBoard();
-		p.Run(ToGame + Drop(0) + "wait 3;pause");
+		// quit passes through pause, as on Android.
+		p.Run(ToGame + Drop(0) + "wait 3;quit");
 		string o = p.Run(ToGame + "screen");
 		Assert.Equal("", Filled(o));
 		Assert.Equal("0", Text(o, "Text_points"));

@@ -117,6 +117,10 @@ public class StartAndMainMenuTests
 			string menu = p.Run("wait 2;screen");
 			Assert.Contains("text Text_coins: 1040\n", menu);	// 2 rings x 10 coins, doubled
 			Assert.DoesNotContain("button Button_dailyChallenge\n", menu);
+			// Back from a game, the menu's Starts (Scale disables the daily) have run before the first screen.
+			string back = p.Run("wait 2;click Button_play;wait 1.5;click Button_pause;wait 1;click Button_mainMenu_pause;wait 0.0333;screen;wait 0.0333;screen");
+			Assert.Equal(2, Screens(back).Length);
+			Assert.DoesNotContain("button Button_dailyChallenge\n", back);
 		}
 	}
 
