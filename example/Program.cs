@@ -129,10 +129,8 @@ public static class Program
 	{
 		foreach (GameObject go in EngineHost.AllObjects)
 		{
-			if (go.name != name || !go.activeInHierarchy || !ScreenPrinter.Cell(go, out _, out _))
-				continue;
-			Button b = go.GetComponent<Button>();
-			if (b != null && b.enabled)
+			Button b = go.name == name ? ScreenPrinter.OnScreenButton(go) : null;
+			if (b != null)
 				return b;
 		}
 		return null;

@@ -49,11 +49,15 @@ public static class ScreenPrinter
 				output.WriteLine("text " + go.name + ": " + t.text.Replace("\r", "").Replace('\n', ' '));
 		}
 		foreach (GameObject go in EngineHost.AllObjects)
-		{
-			Button b = go.GetComponent<Button>();
-			if (b != null && b.enabled && go.activeInHierarchy && Cell(go, out _, out _))
+			if (OnScreenButton(go) != null)
 				output.WriteLine("button " + go.name);
-		}
+	}
+
+	/// <summary>go's enabled Button when go is active and on the screen, else null: what is listed and clicked.</summary>
+	public static Button OnScreenButton(GameObject go)
+	{
+		Button b = go.GetComponent<Button>();
+		return b != null && b.enabled && go.activeInHierarchy && Cell(go, out _, out _) ? b : null;
 	}
 
 	/// <summary>Draws the sprite's first character in go's cell unless a nearer sprite holds it.</summary>
@@ -88,7 +92,7 @@ public static class ScreenPrinter
 	}
 
 	/// <summary>The cell under go's position (world (0,0) is screen (160,284)); false when off the screen.</summary>
-	public static bool Cell(GameObject go, out int col, out int row)
+	static bool Cell(GameObject go, out int col, out int row)
 	{
 		Vector3 p = go.transform.position;
 		float x = p.x + 160f, y = p.y + 284f;
