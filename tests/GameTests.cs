@@ -180,7 +180,7 @@ public class GameTests
 		Assert.DoesNotContain(GameObject.Find("Grid").GetComponent<Grid>().List_grid, g => g.GetComponent<Slot>().isBouncing);
 	}
 
-	// A drop is a move: the hand waits 10 s from it (Piece.GenerateAllElements restarts the count but keeps timerSamePiece).
+	// A drop is a move: the hand waits 10 s from it (Piece.GenerateAllElements sets timerSamePiece back to 0).
 	[Fact]
 	public void Finder_hand_waits_10_s_from_the_last_move()
 	{
@@ -201,11 +201,14 @@ public class GameTests
 	public void J21_Game_over_shows_the_summary_and_saves_the_results()
 	{
 		using Play p = GameOverBoard();
-		string o = p.Run(ToGame + Drop(0) + "wait 3;click Button_pause;wait 0.5;screen");
+		string o = p.Run(ToGame + "drag 160 284 160 294;wait 1;screen;wait 3.5;click Button_pause;wait 0.5;screen");
+		// The board fades out first, the summary comes in after it.
+		Assert.Equal("41", Text(Screens(o)[0], "Text_points"));
+		Assert.Null(Text(Screens(o)[0], "Text_gameOver"));
 		Assert.Equal("NEW BEST SCORE!", Text(o, "Text_gameOver"));
 		// The gameplay buttons have slid off the screen: not listed, not clickable.
 		Assert.Contains("cannot click Button_pause", o);
-		Assert.DoesNotContain("button Button_pause", o);
+		Assert.DoesNotContain("button Button_pause", Last(o));
 		Assert.Equal("41", Text(o, "Text_score"));
 		Assert.Equal("2", Text(o, "Text_rings"));
 		Assert.Equal("20", Text(o, "Text_coinsEarned"));

@@ -58,8 +58,6 @@ public class Anim_Canvas_GamePlay : MonoBehaviour {
     private void MoveOut()
     {
         fade = true;
-
-        setOutPosition();
     }
 
     private void setINPosition()
