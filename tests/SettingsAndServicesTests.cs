@@ -219,7 +219,7 @@ public class SettingsAndServicesTests
 	}
 
 	/// <summary>Serves the app settings, the ads list and the promoted app's image on a free local port.</summary>
-	static HttpListener PromoServer(out int port)
+	static HttpListener PromoServer(out int port, bool image = true)
 	{
 		Dictionary<string, byte[]> files = new Dictionary<string, byte[]>
 		{
@@ -227,14 +227,19 @@ public class SettingsAndServicesTests
 			{ "/xpromo.json", Encoding.UTF8.GetBytes("{\"appleurl\":\"https://apps.example/id\",\"googleurl\":\"https://play.example/details?id=\",\"imageurl\":\"http://xpromo.studio.example/img/\",\"ads\":[{\"title\":\"dropa\",\"studio\":\"bralefen\",\"package\":\"com.weldarex.dropa\",\"appleid\":\"1\",\"trackIos\":\"\",\"trackGoogle\":\"\"},{\"title\":\"orbits\",\"studio\":\"bralefen\",\"package\":\"com.example.orbits\",\"appleid\":\"2\",\"trackIos\":\"\",\"trackGoogle\":\"\"}]}") },
 			{ "/img/orbits.jpg", new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 1, 64, 0, 0, 1, 224 } },
 		};
+		if (!image)
+			files.Remove("/img/orbits.jpg");
 		return Play.Serve(files, out port);
 	}
 
-	[Fact]
-	public void J35_The_interstitial_shows_the_promo_servers_ad_and_a_tap_opens_its_page()
+	// Without its image (404) the promo is switched off and nothing shows.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void J35_The_interstitial_shows_the_promo_servers_ad_and_a_tap_opens_its_page(bool image)
 	{
 		int port;
-		using (HttpListener server = PromoServer(out port))
+		using (HttpListener server = PromoServer(out port, image))
 		using (Play p = new Play())
 		{
 			Environment.SetEnvironmentVariable("WWW_HOSTS", "xpromo.studio.example=127.0.0.1:" + port);
@@ -243,6 +248,12 @@ public class SettingsAndServicesTests
 			// Nothing in the game calls ShowInterstitialPromo: the test does, after Run, on the promo
 			// objects that live on (the popup keeps itself across scenes).
 			xPromoBRALEFEN.instance.ShowInterstitialPromo();
+			if (!image)
+			{
+				Assert.False(xPromoBRALEFEN.instance._enabled);
+				Assert.False(xPromoCanvasHandler.instance.Ad.activeSelf);
+				return;
+			}
 			Assert.True(xPromoCanvasHandler.instance.Ad.activeSelf);
 			StringWriter screen = new StringWriter();
 			ScreenPrinter.Print(screen);

@@ -316,7 +316,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 		if(www.error != null){
 
 			Debug.Log("ERROR ON DOWNLOAD IMAGE " + app + string.Empty + www.error+"TRY AGAIN");
-			this.enabled = false;
+			_enabled = false;
 			index = -100;
 			app = string.Empty;
 			company = string.Empty;
@@ -326,6 +326,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 			googleurl = string.Empty; 
 			imageurl = string.Empty;
 			sprite = null;
+			Destroy(tex);
 
 		}
 		else{
