@@ -66,7 +66,7 @@ public class PieceColliderHandler : MonoBehaviour {
 	}
 
 	void OnTriggerExit2D(Collider2D other) {
-		if (other.gameObject.tag == "slot") {
+		if (other.gameObject.tag == "slot" && (currentMatrix == null || other.gameObject.GetComponent<Slot> ().matrix == currentMatrix)) {
 			currentMatrix = null;
 			foreach (GameObject g in GetComponentInParent<Piece>().list_elements) {
 				g.GetComponent<PieceElement> ().StopPulse ();
