@@ -55,7 +55,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 	/// classes using an overloaded base class.
 	/// </summary>
 	public virtual void Awake(){
-		if( _instance == null ){
+		if( _instance == null || _instance == this ){
 		_instance = this as T;
 		DontDestroyOnLoad( gameObject );
 		}else{
