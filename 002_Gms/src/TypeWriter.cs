@@ -11,7 +11,7 @@ public class TypeWriter : MonoBehaviour {
 
 	private Text textUI;
 	private string currenText;
-	private string textToWrite;
+	private string textToWrite = string.Empty;
 	public List<string> list_single_characters;
 
 	public float duration;
