@@ -298,9 +298,6 @@ public class GameManager : Singleton<GameManager> {
 			SecurePlayerPrefs.SetInt("topScore", points_lastGame, "TOP_SCORE_KEY_PLACEHOLDER");
 		}
 
-  		rings_lastGame = 0;
-		points_lastGame = 0;
-
 		Play_sound_GameOver();
 
 		GameObject.Find ("Container_GamePlay").SendMessage ("MoveOut");

@@ -206,5 +206,7 @@ public class Grid : MonoBehaviour
                 ac.mute = false;
             }
         }
+        else
+            ac.Stop();
     }
 }

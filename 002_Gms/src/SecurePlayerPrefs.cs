@@ -43,13 +43,15 @@ public static class SecurePlayerPrefs
 	public static int 	GetInt(string key, string password){
 		string keyMD5 = GenerateMD5 (key);
 		// A missing entry gives 0. Otherwise the decrypted text is parsed, so it must have been
-		// written as decimal text.
+		// written as decimal text; text that does not decrypt or parse gives 0 too.
 		if (PlayerPrefs.HasKey (keyMD5)) {
 			DESEncryption enc = new DESEncryption ();
 			string value_enc = PlayerPrefs.GetString (keyMD5);
 			string out_string;
 			enc.TryDecrypt (value_enc, password, out out_string);
-			return int.Parse (out_string);
+			int value_int;
+			int.TryParse (out_string, out value_int);
+			return value_int;
 		}
 		return 0; 	
 	}

@@ -160,6 +160,7 @@ public class XPromo : MonoBehaviour {
 			{
 				Debug.Log("step 2");
 				textFromWWW = www.text;
+				if (!textFromWWW.EndsWith("\n")) textFromWWW += "\n"; // anche l'ultima riga senza a capo finale
 				char[] allText = textFromWWW.ToCharArray();
 				System.Collections.Generic.List<int> indexNextLine = new System.Collections.Generic.List<int>();
 				for (int i = 0; i < allText.Length; i++)
