@@ -32,6 +32,6 @@ public class Constants
 
     public static Color NewColor(float R, float G, float B)
     {
-        return new Color((float)R / 255, (float)G / 255, (float)B / 255);
+        return new Color(R / 255, G / 255, B / 255);
     }
 }

@@ -89,9 +89,9 @@ public class GameManager : Singleton<GameManager> {
    	void SetLevel(int _level){
    		level = _level;
 
-		float numbToLookFor = (float)(5+level*5);
+		float numbToLookFor = 5+level*5;
 		float startingNumb = 5+level*2/2;
-		float ratio = (float)startingNumb/(float)numbToLookFor;
+		float ratio = startingNumb/numbToLookFor;
 
 		float resultPercentage = ratio*startingNumb;
 

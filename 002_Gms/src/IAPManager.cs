@@ -137,7 +137,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
 
 		int price_int = 0;
 
-		price_int = (int)(e.purchasedProduct.metadata.localizedPrice*((decimal)100));
+		price_int = (int)(e.purchasedProduct.metadata.localizedPrice*100);
 
 		string current_scene_name = Singleton<SceneLoader>.Instance.GetSceneLoaded();
 

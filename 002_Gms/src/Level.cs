@@ -120,7 +120,7 @@ public class Level : MonoBehaviour
         int tmpV = totRings - lastTot;
 
         //Calcolo la percentuale
-        perc = ((float)tmpV / (float)limitLevel) * 100;
+        perc = ((float)tmpV / limitLevel) * 100;
 
         Debug.Log("Percentual = " + perc);
     }

@@ -45,7 +45,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 					_instance = go.AddComponent<T>();
 				}
 			}
-			return _instance as T;
+			return _instance;
 		}
 	}
 	

@@ -28,12 +28,12 @@ public class StateONOFF : MonoBehaviour {
 		Color c1 = this.images [0].color;
 		c1.a = 1.0f;
 		Color c1_off = c1;
-		c1_off.a = (float)offAlpha;
+		c1_off.a = offAlpha;
 
 		Color c2 = this.images [1].color;
 		c2.a = 1.0f;
 		Color c2_off = c2;
-		c2_off.a = (float)offAlpha;
+		c2_off.a = offAlpha;
 
 		this.colorON.Add (c1);
 		this.colorON.Add (c2);

@@ -39,10 +39,10 @@ public class TypeWriter : MonoBehaviour {
 
 		// For example, 23 characters at 5 per update gives f = 4.6 and numOfUpdates = 4. Frames 0
 		// to 3 add 20 characters, and frame 4 writes the whole text, supplying the last 3.
-		float f = (float)this.list_single_characters.Count / (float)this.charsPerUpdate;
+		float f = (float)this.list_single_characters.Count / this.charsPerUpdate;
 		// duration is only an estimate from the Start frame's deltaTime, and Update never reads
 		// it.
-		this.duration = (float) f * Time.deltaTime;
+		this.duration = f * Time.deltaTime;
 		this.numOfUpdates = (int)f;
 		if (this.numOfUpdates > 0 && this.gameObject.name == "title") {
 			this.toCheck = true;
