@@ -134,7 +134,7 @@ public class Buttons_Handler_game : MonoBehaviour {
 
     private void Share()
     {
-        MobileNative.ShareScreenshot("" + message + "" + Singleton<GameManager>.Instance.ShareResult + " " +
+        MobileNative.ShareScreenshot(message + Singleton<GameManager>.Instance.ShareResult + " " +
                 Singleton<LocalizationManager>.Instance.points + " " + Singleton<LinksManager>.Instance.Link_SHARE
         );
     }

@@ -96,7 +96,7 @@ public class Buttons_Handler_main : MonoBehaviour {
 
 			SecurePlayerPrefs.SetInt("FBL",1,"FB_LIKE_PREFS_PASSWORD");
 			
-			Singleton<LinksManager>.Instance.OpenURL("" + Singleton<LinksManager>.Instance.Link_FB);
+			Singleton<LinksManager>.Instance.OpenURL(Singleton<LinksManager>.Instance.Link_FB);
 			
 			ObjectsHandler_Main.objects.fbButton.SetActive (false);
 			

@@ -145,7 +145,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
 			e.purchasedProduct.metadata.isoCurrencyCode ,  		// currency
 			price_int,
 			e.purchasedProduct.definition.type.ToString() ,  		// itemType
-			e.purchasedProduct.definition.id.ToString() , 		// item name
+			e.purchasedProduct.definition.id , 		// item name
 			current_scene_name, 		//cartType
 			e.purchasedProduct.receipt,
 			null

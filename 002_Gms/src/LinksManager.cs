@@ -73,7 +73,7 @@ public class LinksManager : Singleton<LinksManager> {
 
 	public void OpenURL(string _URL){
 	
-		Application.OpenURL( "" + _URL);
+		Application.OpenURL(_URL);
 	}
 
 	public bool checkPackageAppIsPresent(string package) {

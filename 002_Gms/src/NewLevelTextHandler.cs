@@ -16,7 +16,7 @@ public class NewLevelTextHandler : MonoBehaviour
     void Update()
     {
         //Auto update level
-        if (text.text != string.Empty + level.GetComponent<Level>().CurrentLevel.ToString())
-            text.text = string.Empty + level.GetComponent<Level>().CurrentLevel.ToString();
+        if (text.text != level.GetComponent<Level>().CurrentLevel.ToString())
+            text.text = level.GetComponent<Level>().CurrentLevel.ToString();
     }
 }

@@ -304,7 +304,7 @@ public class Piece : MonoBehaviour {
 		} else {
 			for (int i = 0; i < 9; i++) {
 				list_elements.Add (Instantiate (Resources.Load ("Prefabs/piece_element", typeof(GameObject))) as GameObject);
-				list_elements[i].name =  string.Empty + i.ToString();
+				list_elements[i].name = i.ToString();
 				list_elements [i].transform.parent = elements.transform;
 				list_elements [i].GetComponent<PieceElement> ().SetStartPosition ();
 				if (list_indexActive.Contains (i)) {

@@ -43,7 +43,7 @@ public class Points : MonoBehaviour {
 
 	private int GetPointsFromTextUI()
 	{
-		return int.Parse(textPoints.text.ToString());
+		return int.Parse(textPoints.text);
 	}
 
 

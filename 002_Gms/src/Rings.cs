@@ -54,7 +54,7 @@ public class Rings : MonoBehaviour{
 	}
 
 	void Update () {
-		if(GO_text.text.ToString()!=money.ToString()){
+		if(GO_text.text!=money.ToString()){
 			UpdateRingsCollected();
 		}
 	}

@@ -58,7 +58,7 @@ public class Row : MonoBehaviour {
 							   float angle = n*offset;
 
 							   list_row.Add(UnityEngine.Object.Instantiate(Resources.Load("Prefabs/GO_slot",typeof(GameObject))) as GameObject);
-							   list_row[i].name = string.Empty + rowNumber.ToString() + string.Empty + i.ToString();
+							   list_row[i].name = rowNumber.ToString() + i.ToString();
 							   list_row[i].transform.parent = gameObject.transform;
             				   
 							   float y = radius * Mathf.Sin((90 - angle) * Mathf.PI / 180);
@@ -76,7 +76,7 @@ public class Row : MonoBehaviour {
 			for (int i = 0; i<12; i++){
 				string colNum = " ("+ i.ToString() +")";
 				string colName = "col_" + colNum;
-				GameObject.Find(colName.ToString()).GetComponent<Column>().AddSlotToColumn(list_row[i]);
+				GameObject.Find(colName).GetComponent<Column>().AddSlotToColumn(list_row[i]);
 			}
         }
 

@@ -28,20 +28,20 @@ public class SceneLoader : Singleton<SceneLoader> {
         Singleton<AudioManager>.Instance.InitializeSingleton();
 		Singleton<LinksManager>.Instance.InitializeSingleton();
 		
-		currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToString();
+		currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 	}
 	
 	void Update () {
         // si la escena cambia....
-        if (currentScene != UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToString())
+        if (currentScene != UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
         {
             // si cambiamos de sena de partida a main
-            if (currentScene == "scene_game" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToString() == "scene_main")
+            if (currentScene == "scene_game" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "scene_main")
             {
                 AdsManager.Instance.SendMessage("Banner_Hide");
             } else
             // si cambiamos de escena de main a partida
-            if (currentScene == "scene_main" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToString() == "scene_game")
+            if (currentScene == "scene_main" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "scene_game")
             {
                 if (!GameManager.Instance.isTutorial)
                 {
@@ -52,7 +52,7 @@ public class SceneLoader : Singleton<SceneLoader> {
                 }
             } else
             // si cambiamos de escena de start a game
-            if (currentScene == "scene_start" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToString() == "scene_game")
+            if (currentScene == "scene_start" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "scene_game")
             {
                 if (!GameManager.Instance.isTutorial)
                 {
@@ -64,7 +64,7 @@ public class SceneLoader : Singleton<SceneLoader> {
                 
             }
 
-            currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToString();
+            currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         }
     }
 	#endregion

@@ -36,6 +36,6 @@ public class Texts_Handler_settings : MonoBehaviour {
 		programming.text = Singleton<LocalizationManager>.Instance.programming;
 		musicBy.text = Singleton<LocalizationManager>.Instance.musicBy;
 		getSoundTrack.text = Singleton<LocalizationManager>.Instance.getSoundTrack;
-		version.text = Singleton<LocalizationManager>.Instance.version + " " + GameAnalyticsSDK.GameAnalytics.SettingsGA.Build[this.index].ToString();
+		version.text = Singleton<LocalizationManager>.Instance.version + " " + GameAnalyticsSDK.GameAnalytics.SettingsGA.Build[this.index];
 	}
 }

@@ -64,17 +64,17 @@ public class TimerHandler : MonoBehaviour {
 		this.h = this.hours.ToString ();
 
 		// Single digits are zero-padded to keep two characters per field.
-		if(this.s.ToString().Length == 1){
+		if(this.s.Length == 1){
 			this.s = "0"+this.sec.ToString ();
 		}
-		if(this.m.ToString().Length == 1){
+		if(this.m.Length == 1){
 			this.m = "0"+this.minutes.ToString ();
 		}
-		if(this.h.ToString().Length == 1){
+		if(this.h.Length == 1){
 			this.h = "0"+this.hours.ToString ();
 		}
 
-		finalStr = string.Empty + this.h + ":" + this.m + ":" + this.s;
+		finalStr = this.h + ":" + this.m + ":" + this.s;
 
 		this.timerTXT.text = finalStr;
 	}

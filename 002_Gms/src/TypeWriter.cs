@@ -64,8 +64,8 @@ public class TypeWriter : MonoBehaviour {
 			this.stringToAdd = string.Empty;
 			if (this.currentUpdateNumber >= this.numOfUpdates) {
 				// The final write covers leftover characters that do not fill a whole chunk.
-				if (this.textUI.text != this.textToWrite.ToString ()) {
-					this.textUI.text = string.Empty + this.textToWrite.ToString ();
+				if (this.textUI.text != this.textToWrite) {
+					this.textUI.text = this.textToWrite;
 				}
 				this.toCheck = false;
 			} else {

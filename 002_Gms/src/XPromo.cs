@@ -285,7 +285,7 @@ public class XPromo : MonoBehaviour {
 						appName = appsToPromote[indexToPromote];
 						urlApple = "https://itunes.apple.com/app/id" + appsIDS[indexToPromote];
 						urlGoogle = "https://play.google.com/store/apps/details?id=com.weldarex." + appName;
-						urlIMG = string.Empty + fixedFolder + string.Empty + appName + ".jpg";
+						urlIMG = fixedFolder + appName + ".jpg";
 
 						url = urlGoogle;
 
@@ -376,7 +376,7 @@ public class XPromo : MonoBehaviour {
 			AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", i);
 			string package = appInfo.Get<string>("packageName");
 			
-			if (package.CompareTo(string.Empty + pakage + string.Empty + appName) == 0)
+			if (package.CompareTo(pakage + appName) == 0)
 				return false;
 		}
 

@@ -85,7 +85,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 				
 				Debug.Log("APP = "+ app);
 				
-				if(app.ToString() == string.Empty || app == null)
+				if(app == string.Empty || app == null)
 				{
 					app = string.Empty;
 				}
@@ -94,7 +94,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 				company = string.Empty;
 				company += (string)J["studio"];
 
-				if(company.ToString() == string.Empty || company == null)
+				if(company == string.Empty || company == null)
 				{
 					company = string.Empty;
 				}
@@ -178,13 +178,13 @@ public class xPromoBRALEFEN : MonoBehaviour
 				}
 				else
 				{
-					Debug.Log("IS NOT INSTALLED" + app.ToString());
+					Debug.Log("IS NOT INSTALLED" + app);
 				}
 			
 			}
 			else if(company != string.Empty)
 			{
-				Debug.Log("COMPANY IS NOT EMPTY...promote all products of = "+ company.ToString());
+				Debug.Log("COMPANY IS NOT EMPTY...promote all products of = "+ company);
 				List<int> indexes = new List<int>();
 
 				for(int i = 0; i < J["ads"].Count; ++i)
@@ -315,7 +315,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 		yield return www;
 		if(www.error != null){
 
-			Debug.Log("ERROR ON DOWNLOAD IMAGE " + app + string.Empty + www.error+"TRY AGAIN");
+			Debug.Log("ERROR ON DOWNLOAD IMAGE " + app + www.error+"TRY AGAIN");
 			_enabled = false;
 			index = -100;
 			app = string.Empty;

@@ -124,7 +124,7 @@ public class xPromoCanvasHandler : MonoBehaviour
 
 	public void ClickOnAd()
 	{
-		Application.OpenURL(xPromoBRALEFEN.instance.GetUrlApp().ToString());
+		Application.OpenURL(xPromoBRALEFEN.instance.GetUrlApp());
 		CloseAD();
 	}
 
