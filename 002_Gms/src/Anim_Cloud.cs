@@ -16,8 +16,7 @@ public class Anim_Cloud : MonoBehaviour {
 
     void Update()
     {
-        int val = Input.touchCount;
-        if (val > 0)
+        if (Input.touchCount > 0)
         {
             Touch touch = Input.GetTouch(0);
 

@@ -32,7 +32,7 @@ public class AnimationElement : MonoBehaviour {
 
 	private void OnFinishAnimation()
 	{
-		ObjectsHandler.objects.Piece.GetComponent<Piece> ().gameObject.SendMessage ("DeActiveCollider");
+		ObjectsHandler.objects.Piece.SendMessage ("DeActiveCollider");
 		ObjectsHandler.objects.Piece.GetComponent<CircleCollider2D>().enabled = true;
 
 		iTween.Stop (gameObject);
@@ -40,6 +40,6 @@ public class AnimationElement : MonoBehaviour {
 
 	private void UpdateElementsposOnUpdate()
 	{
-		ObjectsHandler.objects.Piece.GetComponent<Piece> ().gameObject.SendMessage("MoveVertical",gameObject.transform.position.y);
+		ObjectsHandler.objects.Piece.SendMessage("MoveVertical",gameObject.transform.position.y);
 	}
 }

@@ -100,7 +100,7 @@ public class Buttons_Handler_main : MonoBehaviour {
 			
 			ObjectsHandler_Main.objects.fbButton.SetActive (false);
 			
-			ObjectsHandler_Main.objects.GetComponent<ObjectsHandler_Main>().SendMessage("StopSearchFB");
+			ObjectsHandler_Main.objects.SendMessage("StopSearchFB");
 			
 			ObjectsHandler_Main.objects.Rings.GetComponent<Rings>().SendMessage("AddRingsCoins",250);
 

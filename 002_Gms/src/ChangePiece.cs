@@ -26,8 +26,7 @@ public class ChangePiece : MonoBehaviour
 	// Update is called once per frame
 	private void Update () 
 	{
-		int numTouches = Input.touchCount;
-		if(numTouches > 0)
+		if(Input.touchCount > 0)
 		{
 			Touch touch = Input.GetTouch(0);
 			TouchPhase phase = touch.phase;

@@ -59,7 +59,7 @@ public class Dialog_Animation : MonoBehaviour
         this.GetComponentInParent<Canvas>().sortingOrder = 0;
         if (this.gameObject.name == "dialogLevelup")
         {
-            GameObject.Find("Container_Coins").gameObject.SendMessage("AddValueNewLevel");
+            GameObject.Find("Container_Coins").SendMessage("AddValueNewLevel");
         }
         iTween.Stop(this.gameObject);
         if (Singleton<SceneLoader>.Instance.GetSceneLoaded().Equals("scene_game"))

@@ -282,11 +282,8 @@ public class GameManager : Singleton<GameManager> {
    		Singleton<SocialManager>.Instance.SendMessage ("RecordAScore", points_lastGame);
 
    		// deal with score
-   		int _total = 0;
-		int _bestScore = 0;
-
-		_total = SecurePlayerPrefs.GetInt("totalRings", "TOTAL_RINGS_KEY_PLACEHOLDER");
-		_bestScore = SecurePlayerPrefs.GetInt("topScore", "TOP_SCORE_KEY_PLACEHOLDER");
+   		int _total = SecurePlayerPrefs.GetInt("totalRings", "TOTAL_RINGS_KEY_PLACEHOLDER");
+		int _bestScore = SecurePlayerPrefs.GetInt("topScore", "TOP_SCORE_KEY_PLACEHOLDER");
 
 		_total += rings_lastGame;
 

@@ -135,9 +135,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
 	void Purchase(PurchaseEventArgs e){
 		// analytics!
 
-		int price_int = 0;
-
-		price_int = (int)(e.purchasedProduct.metadata.localizedPrice*100);
+		int price_int = (int)(e.purchasedProduct.metadata.localizedPrice*100);
 
 		string current_scene_name = Singleton<SceneLoader>.Instance.GetSceneLoaded();
 
@@ -205,7 +203,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
 		////////////////////////////
 
 		if(_amountToAdd != 0 && Singleton<GameManager>.Instance.isGameOver){
-			GameObject.Find("Container_Coins").gameObject.SendMessage ("AddBuy", _amountToAdd);
+			GameObject.Find("Container_Coins").SendMessage ("AddBuy", _amountToAdd);
 		}
 	}
 

@@ -95,7 +95,7 @@ public class Level : MonoBehaviour
 
         if (!updateBar)
         {
-			if (bar.GetComponent<ProgressBar>().GetComponent<ProgressBar>().isReady)
+			if (bar.GetComponent<ProgressBar>().isReady)
 			{
 				updateBar = true;
 				bar.SendMessage("AnimateBar", perc);

@@ -109,9 +109,7 @@ public class Piece : MonoBehaviour {
 		}
 
 
-		int touchCount = Input.touchCount;
-
-		if (touchCount > 0) {
+		if (Input.touchCount > 0) {
 			Touch myTouch = Input.GetTouch (0);
 			TouchPhase phase = myTouch.phase;
 
@@ -364,9 +362,8 @@ public class Piece : MonoBehaviour {
 	}
 
 	public void ChangePiece(int _indexToGet, int type) {
-		int myIndex = indexToGet;
 		// não deixar trocar se for a msm peça
-		if (myIndex == _indexToGet) {
+		if (indexToGet == _indexToGet) {
 			return;
 		}
 		grid.GetComponent<Grid> ().ClearSolution ();
@@ -547,8 +544,7 @@ public class Piece : MonoBehaviour {
 
 	void ClickOnPiece() {
         canChangePiece = false;
-		int current = indexToGet;
-		indexToGet = GetRotatedPiece (current);
+		indexToGet = GetRotatedPiece (indexToGet);
 		list_indexActive = new List<int>(Constants.list_list_indexActive[indexToGet]);
 
 		for (int i = 0; i < 9; i++)

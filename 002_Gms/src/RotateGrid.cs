@@ -81,9 +81,7 @@ public class RotateGrid : MonoBehaviour {
 			}
 		}
 
-		int touchCount = Input.touchCount;
-
-		if(touchCount>0){
+		if(Input.touchCount>0){
 			Touch touch = Input.GetTouch(0);
 			TouchPhase touchPhase = touch.phase;
 			Vector3 touch_new_pos = ObjectsHandler.objects.Camera_main.GetComponent<Camera>().ScreenToWorldPoint(touch.position);

@@ -68,8 +68,7 @@ public static class SecurePlayerPrefs
 
 	public static bool HasKey(string key){
 		string keyMD5 = GenerateMD5 (key);
-		bool out_value = PlayerPrefs.HasKey (keyMD5);
-		return out_value;
+		return PlayerPrefs.HasKey (keyMD5);
 	}
 
 	private static string GenerateMD5(string text) {

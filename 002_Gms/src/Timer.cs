@@ -78,8 +78,6 @@ public class Timer : Singleton<Timer> {
                     return 0;
                 }
 
-                int days_left = 0;
-
                 // Sumamos los días que faltan
                 if (days_between > 0) {
                     dateIsTomorrow = true;

@@ -50,7 +50,6 @@ public class TimerHandler : MonoBehaviour {
 			return;
 		}
 
-		string finalStr = string.Empty;
 		float time = Singleton<Timer>.Instance.Time_left_seconds;
 
 		// For example, 3725.4 seconds gives 5 seconds, 2 minutes and 1 hour, shown as "01:02:05".
@@ -74,9 +73,7 @@ public class TimerHandler : MonoBehaviour {
 			this.h = "0"+this.hours.ToString ();
 		}
 
-		finalStr = this.h + ":" + this.m + ":" + this.s;
-
-		this.timerTXT.text = finalStr;
+		this.timerTXT.text = this.h + ":" + this.m + ":" + this.s;
 	}
 
 

@@ -387,9 +387,7 @@ public class XPromo : MonoBehaviour {
 	{
 		iosAppInstalled.Add(appsIDS[indexToPromote]);
 
-		string[] stockArray = iosAppInstalled.ToArray();
-
-		PlayerPrefsXPromo.SetStringArray("apClk",stockArray);
+		PlayerPrefsXPromo.SetStringArray("apClk",iosAppInstalled.ToArray());
 
 		Application.OpenURL(url);
 	}

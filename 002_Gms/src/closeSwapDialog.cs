@@ -13,8 +13,7 @@ public class closeSwapDialog : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int moduleTouchCount = Input.touchCount;
-		if (moduleTouchCount > 0)
+		if (Input.touchCount > 0)
 		{
 			Touch theOneFinger = Input.GetTouch(0);
 			TouchPhase fingerPhase = theOneFinger.phase;

@@ -65,8 +65,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 		}
 		else
 		{
-			string _text = w.text;
-			var J = JSON.Parse(_text);
+			var J = JSON.Parse(w.text);
 			 
 			//check active
 			_enabled = (bool)J["enabled"];
@@ -120,8 +119,7 @@ public class xPromoBRALEFEN : MonoBehaviour
 		else
 		{
 			Debug.Log("IS ENABLE INSIDE CHECK X PROMO" + _enabled);
-			string _text = w.text;
-			var J = JSON.Parse(_text);
+			var J = JSON.Parse(w.text);
 
 			//if the app is the same as the current app, remove the specific app
 			if(app == currentApp)
