@@ -80,7 +80,7 @@ public class GameManager : Singleton<GameManager> {
 	private List<string> data_filled_slots = new List<string>(); 	// first are the names
 	private List<Color> data_colors_filled_slots = new List<Color>();	// second are the colors
 
-	Vector3 data_gridRotation = new Vector3(0f,0f,0f);
+	Vector3 data_gridRotation = Vector3.zero;
 
    	public int NLevelHelps {
    		get { return nLevelHelps; }
@@ -344,7 +344,7 @@ public class GameManager : Singleton<GameManager> {
 			data_points_currentGame = SecurePlayerPrefs.GetInt("data_points" ,"DATA_POINTS_KEY_PLACEHOLDER");
 			data_rings_currentGame = SecurePlayerPrefs.GetInt("data_rings", "DATA_RINGS_KEY_PLACEHOLDER");
 
-			data_gridRotation = PlayerPrefsX.GetVector3("data_gridRotation", new Vector3(0,0,0));
+			data_gridRotation = PlayerPrefsX.GetVector3("data_gridRotation", Vector3.zero);
 
 			if(data_filled_slots == null)
 				{ data_filled_slots = new List<string>(); }
@@ -382,7 +382,7 @@ public class GameManager : Singleton<GameManager> {
 		data_indexToUse_piece = 100;
 		data_index_next = 100;
 
-		data_gridRotation = new Vector3(0,0,0);
+		data_gridRotation = Vector3.zero;
 
 		if(data_colors_filled_slots != null){
 			data_colors_filled_slots.Clear();

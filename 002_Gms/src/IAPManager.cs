@@ -298,7 +298,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
 	}
 
 	void Update(){
-		if(Items_prices.Count == 7 && !storedPrices){
+		if(Items_prices.Count == _items_name.Count && !storedPrices){
 			storedPrices = true;
 
 			Singleton<LocalizationManager>.Instance.price_1 = Items_prices[0];

@@ -22,7 +22,7 @@ public class PieceElement : MonoBehaviour {
     void Start()
     {
         list_vector_scale = new List<Vector3>(){
-		                                        new Vector3(1.0f,1.0f,1.0f),
+		                                        Vector3.one,
 		                                        Vector3.one
 		                                    };
         sP = GetComponent<SpriteRenderer>();

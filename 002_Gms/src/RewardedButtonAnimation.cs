@@ -90,7 +90,7 @@ public class RewardedButtonAnimation : MonoBehaviour {
 			iTween.ValueTo(this.gameObject, paramOut);
 		}
 		void ExitForce(){
-			gameObject.GetComponent<RectTransform>().anchoredPosition= new Vector3(500,0,0);
+			gameObject.GetComponent<RectTransform>().anchoredPosition= startAnchoredPosition;
 
 			if(gameObject.GetComponent<UnityEngine.UI.Button>()){
 
@@ -108,7 +108,7 @@ public class RewardedButtonAnimation : MonoBehaviour {
 	
 	void SetFinalPosition()
 	{
-		gameObject.GetComponent<RectTransform>().anchoredPosition= new Vector3(0,0,0);
+		gameObject.GetComponent<RectTransform>().anchoredPosition= Vector3.zero;
 
 
 		if(gameObject.GetComponent<UnityEngine.UI.Button>()){
@@ -122,7 +122,7 @@ public class RewardedButtonAnimation : MonoBehaviour {
 	}
 	void SetFinalPositionOut()
 	{
-		gameObject.GetComponent<RectTransform>().anchoredPosition= new Vector3(500,0,0);
+		gameObject.GetComponent<RectTransform>().anchoredPosition= startAnchoredPosition;
 		iTween.Stop(this.gameObject);
 	}
 	void SetOutStart(){

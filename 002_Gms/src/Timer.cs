@@ -26,8 +26,8 @@ public class Timer : Singleton<Timer> {
         void Start () {
 
 
-        dateVideo = PlayerPrefsX.GetVector3("dateVideo", new Vector3(0, 0, 0));
-        dateHour = PlayerPrefsX.GetVector3("dateHour", new Vector3(0, 0, 0));
+        dateVideo = PlayerPrefsX.GetVector3("dateVideo", Vector3.zero);
+        dateHour = PlayerPrefsX.GetVector3("dateHour", Vector3.zero);
 
         // no se ha puesto la fecha del siguiente video
         if (dateVideo == Vector3.zero) {
@@ -130,8 +130,8 @@ public class Timer : Singleton<Timer> {
         void ResetVectors()
         {
 
-            dateVideo = new Vector3(0, 0, 0);
-            dateHour = new Vector3(0, 0, 0);
+            dateVideo = Vector3.zero;
+            dateHour = Vector3.zero;
 
 
             PlayerPrefsX.SetVector3("dateVideo", dateVideo);
