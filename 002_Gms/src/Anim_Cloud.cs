@@ -22,8 +22,8 @@ public class Anim_Cloud : MonoBehaviour {
 
             TouchPhase phase = touch.phase;
             
-            Vector3 posIN = cm.GetComponent<Camera>().ScreenToWorldPoint(touch.position);
-            RaycastHit2D hit = Physics2D.Raycast(posIN,Vector2.zero);
+            Vector3 touchPosition = cm.GetComponent<Camera>().ScreenToWorldPoint(touch.position);
+            RaycastHit2D hit = Physics2D.Raycast(touchPosition,Vector2.zero);
             if (hit.collider != null && hit.collider == gameObject.GetComponent<CircleCollider2D>() && phase == TouchPhase.Ended && touch.tapCount == 1)
             {
                 GOtoSoundCloud();

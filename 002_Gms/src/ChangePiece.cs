@@ -131,7 +131,7 @@ public class ChangePiece : MonoBehaviour
             break;
 		}
 
-        color_on = this.SetColor(indexToPass);
+        color_on = this.GetColor(indexToPass);
         color_off = color_on;
         color_off.a = transparance;
 
@@ -174,7 +174,7 @@ public class ChangePiece : MonoBehaviour
 		}
 	}
 	
-	public Color SetColor(int indexToGet)
+	public Color GetColor(int indexToGet)
 	{
 
 		if(indexToGet<4)return  Constants.colors_piece[0];//color 0-3 

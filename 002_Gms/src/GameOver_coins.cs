@@ -10,7 +10,7 @@ public class GameOver_coins : MonoBehaviour
 
     public GameObject level;
 
-    int f;
+    int coinsPerRing;
     bool startUpdate = true;
 
     void Start()
@@ -19,11 +19,11 @@ public class GameOver_coins : MonoBehaviour
         label.text = LocalizationManager.Instance.coins;
 
         reference = GameObject.Find("Rings");
-        f = reference.GetComponent<Rings>().Rings_value;
+        coinsPerRing = reference.GetComponent<Rings>().Rings_value;
 
         if (GameManager.Instance.GET_isADaily())
         {
-            f = f * 2;
+            coinsPerRing = coinsPerRing * 2;
         }
     }
 
@@ -31,9 +31,9 @@ public class GameOver_coins : MonoBehaviour
     {
         if (startUpdate)
 		{
-			if (value != reference.GetComponent<Rings>().Rings_current * f)
+			if (value != reference.GetComponent<Rings>().Rings_current * coinsPerRing)
 			{
-				value = reference.GetComponent<Rings>().Rings_current * f;
+				value = reference.GetComponent<Rings>().Rings_current * coinsPerRing;
 
 			}
 		}

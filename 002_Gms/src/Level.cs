@@ -136,7 +136,7 @@ public class Level : MonoBehaviour
 
         coinsNewLevel = 0;
 
-        int newLevel = ringsToCheck;
+        int ringsNeeded = ringsToCheck;
         int levelFound = currentLevel;
         bool trovato = false;
 
@@ -151,9 +151,9 @@ public class Level : MonoBehaviour
                 coinsNewLevel = coinsNewLevel + ((250 * levelFound) / 2);
             }
 
-            newLevel += 5 + (levelFound * 5);
+            ringsNeeded += 5 + (levelFound * 5);
 
-            if (newLevel > totRings)
+            if (ringsNeeded > totRings)
             {
                 trovato = true;
             }

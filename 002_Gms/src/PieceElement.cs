@@ -108,7 +108,7 @@ public class PieceElement : MonoBehaviour {
 		if(!sP.enabled)
 		{
             sP.enabled = true;
-            sP.color = SetColor(indexToGet);
+            sP.color = GetColor(indexToGet);
             if (GetComponentInParent<Piece>().currentColor != sP.color)
             {
                 GetComponentInParent<Piece>().currentColor = sP.color;
@@ -117,7 +117,7 @@ public class PieceElement : MonoBehaviour {
 		}
 	}
 
-    public Color SetColor(int indexToGet)
+    public Color GetColor(int indexToGet)
     {
         if (indexToGet < 4)
         {

@@ -35,7 +35,7 @@ public class XPromo : MonoBehaviour {
 	public bool ignoreFirstTimeFlag = false;
 
 	private string fixedFolder = "http://xpromo.studio.example/";
-	private string appsFolder = "apps.conf";
+	private string appsFile = "apps.conf";
 
 	static private XPromo _instance;
 
@@ -82,7 +82,7 @@ public class XPromo : MonoBehaviour {
 
 		textureAD = null;
 
-		urlConfig = fixedFolder + appsFolder;
+		urlConfig = fixedFolder + appsFile;
 
 		isFirstTime = PlayerPrefs.GetInt("ft",0);
 
