@@ -96,12 +96,12 @@ public class Slot : MonoBehaviour {
 	}
 	public Vector2 GetPosition{
 		get{
-			this.pos = this.GetComponent<Transform> ().position;
+			this.pos = this.transform.position;
 			return this.pos;
 		}
 	}
 	public void SetPosition(Vector2 newPosition){
-		this.GetComponent<Transform> ().position = newPosition;
+		this.transform.position = newPosition;
 	}
 
 	/// <summary>
